@@ -1,0 +1,296 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+
+namespace PelsaVia.Controls
+{
+	[DefaultEvent("Click")]
+	[ToolboxBitmap(typeof(TextBox))]
+	public partial class MetroTextBox : UserControl
+	{
+		private string waterText;
+
+		private string valueText;
+
+		private Color foreColor;
+
+		private bool isPassword;
+
+		private IContainer components;
+
+		private Panel panel1;
+
+		private DMTextBox inputText;
+
+		public MetroTextBox()
+		{
+			this.InitializeComponent();
+		}
+
+		public event MyTextValueChanged OnMyTextValueChanged;
+
+		public event MyTextValueChanged OnTextValueChanged;
+
+		private void HandleMyTextValueChanged(object a, EventArgs b)
+		{
+			if (this.OnMyTextValueChanged != null)
+			{
+				this.OnMyTextValueChanged(a, b);
+			}
+		}
+
+		private void UpdateWaterText()
+		{
+			// Empty text or text equal to the placeholder both show the placeholder in gray. The
+			// mask is removed so the hint stays readable even when IsPassWord is set.
+			if (this.inputText.Text.Length == 0 || this.inputText.Text == this.WaterText)
+			{
+				this.inputText.PasswordChar = '\0';
+				this.inputText.Font = new Font("微软雅黑", 10f, FontStyle.Regular);
+				this.inputText.Text = this.WaterText;
+				this.inputText.ForeColor = Color.Gray;
+				return;
+			}
+			// The mask is only ever turned on here, never off.
+			if (this.isPassword)
+			{
+				this.inputText.PasswordChar = '*';
+			}
+			this.inputText.Font = new Font("微软雅黑", 10f, FontStyle.Regular);
+			this.inputText.ForeColor = this.foreColor;
+		}
+
+		private void HandleTextValueChanged(object a, EventArgs b)
+		{
+			if (this.OnTextValueChanged != null)
+			{
+				this.OnTextValueChanged(a, b);
+			}
+		}
+
+		public string WaterText
+		{
+			get
+			{
+				return this.waterText;
+			}
+			set
+			{
+				this.waterText = value;
+				this.UpdateWaterText();
+			}
+		}
+
+		public override Color ForeColor
+		{
+			get
+			{
+				return this.foreColor;
+			}
+			set
+			{
+				this.foreColor = value;
+				// While the box shows the placeholder color, the stored color is saved but not
+				// applied, so the gray hint stays until real text arrives.
+				if (this.inputText.ForeColor != this.WaterColor)
+				{
+					this.inputText.ForeColor = this.foreColor;
+				}
+			}
+		}
+
+		[EditorBrowsable(EditorBrowsableState.Always)]
+		[Category("Skin")]
+		[Browsable(true)]
+		[Description("文字")]
+		public new string Text
+		{
+			get
+			{
+				return this.inputText.Text;
+			}
+			set
+			{
+				// The color is set before RefreshWaterText, which may switch it back to the
+				// placeholder color when the new value is empty.
+				this.inputText.Text = value;
+				this.inputText.ForeColor = this.foreColor;
+				this.RefreshWaterText();
+			}
+		}
+
+		private void RefreshWaterText()
+		{
+			// Text that matches the placeholder counts as empty: it is cleared and unmasked. The
+			// length check keeps an empty placeholder from matching an empty box.
+			if (this.WaterText == this.Text && this.WaterText.Length > 0)
+			{
+				this.inputText.ForeColor = this.foreColor;
+				this.inputText.Text = "";
+				this.inputText.PasswordChar = '\0';
+				return;
+			}
+			// An empty box refills with the placeholder. The color and mask are set before the
+			// text is assigned.
+			if (this.inputText.Text.Length == 0)
+			{
+				this.inputText.ForeColor = this.WaterColor;
+				this.inputText.PasswordChar = '\0';
+				this.inputText.Text = this.WaterText;
+				return;
+			}
+			this.inputText.ForeColor = this.foreColor;
+			if (this.isPassword)
+			{
+				this.inputText.PasswordChar = '*';
+			}
+			this.OnInputMouseClick(this, null);
+		}
+
+		private void HandleFocusEnter(object a, EventArgs b)
+		{
+			this.inputText.Font = new Font("微软雅黑", 10f, FontStyle.Regular);
+			// On entering focus, a shown placeholder is removed so typing starts in an empty box
+			// with the normal color.
+			if (this.WaterText == this.Text)
+			{
+				this.inputText.Text = "";
+				this.inputText.PasswordChar = '\0';
+				this.inputText.ForeColor = this.foreColor;
+			}
+			else if (this.Text.Length == 0)
+			{
+				this.inputText.ForeColor = Color.Gray;
+				this.inputText.Font = new Font("微软雅黑", 10f, FontStyle.Regular);
+				this.inputText.Text = this.WaterText;
+				this.inputText.PasswordChar = '\0';
+			}
+			else
+			{
+				this.inputText.ForeColor = this.foreColor;
+				if (this.isPassword)
+				{
+					this.inputText.PasswordChar = '*';
+				}
+			}
+		}
+
+		private void ForwardMyTextValueChanged(object a, EventArgs b)
+		{
+			if (this.OnMyTextValueChanged != null)
+			{
+				this.OnMyTextValueChanged(a, b);
+			}
+		}
+
+		public bool IsPassWord
+		{
+			get
+			{
+				return this.isPassword;
+			}
+			set
+			{
+				this.isPassword = value;
+				bool password = this.isPassword;
+				if (password)
+				{
+					this.inputText.PasswordChar = '*';
+				}
+				else
+				{
+					this.inputText.PasswordChar = '\0';
+				}
+				// If the placeholder is showing, the mask is removed again. Otherwise the hint
+				// would appear as asterisks.
+				if (this.WaterText == this.Text && this.inputText.PasswordChar == '*')
+				{
+					this.inputText.PasswordChar = '\0';
+				}
+			}
+		}
+
+		public event MyValueChanged OnMyValueChanged;
+
+		private void HandleMyValueChanged(object a, EventArgs b)
+		{
+			if (this.OnMyValueChanged != null)
+			{
+				this.OnMyValueChanged(a, b);
+			}
+		}
+
+		/// <summary>
+		/// Raises the event with this control as sender and null arguments, so handlers must accept
+		/// a null EventArgs.
+		/// </summary>
+		private void RaiseMyValueChanged()
+		{
+			if (this.OnMyValueChanged != null)
+			{
+				this.OnMyValueChanged(this, null);
+			}
+		}
+
+		private void ForwardMyValueChanged(object a, EventArgs b)
+		{
+			if (this.OnMyValueChanged != null)
+			{
+				this.OnMyValueChanged(a, b);
+			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && this.components != null)
+			{
+				this.components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			this.components = new Container();
+			this.panel1 = new Panel();
+			this.inputText = new DMTextBox();
+			this.panel1.SuspendLayout();
+			base.SuspendLayout();
+			this.panel1.BackColor = Color.White;
+			this.panel1.Controls.Add(this.inputText);
+			this.panel1.Dock = DockStyle.Fill;
+			Control control = this.panel1;
+			Point location = new Point(0, 0);
+			control.Location = location;
+			this.panel1.Name = "panel1";
+			Control control2 = this.panel1;
+			Size size = new Size(200, 30);
+			control2.Size = size;
+			this.panel1.TabIndex = 0;
+			this.inputText.AutoScaleMode = AutoScaleMode.Font;
+			this.inputText.BackColor = Color.White;
+			this.inputText.BorderStyle = BorderStyle.None;
+			this.inputText.Dock = DockStyle.Fill;
+			DMTextBox dMTextBox = this.inputText;
+			location = new Point(16, 18);
+			dMTextBox.Location = location;
+			this.inputText.Name = "inputText";
+			DMTextBox dMTextBox2 = this.inputText;
+			Size size2 = new Size(166, 28);
+			dMTextBox2.Size = size2;
+			this.inputText.TabIndex = 0;
+			this.AutoScaleDimensions = new SizeF(6f, 12f);
+			this.AutoScaleMode = AutoScaleMode.Font;
+			this.BackColor = Color.White;
+			this.Controls.Add(this.panel1);
+			this.Name = "MetroTextBox";
+			size = new Size(200, 30);
+			this.Size = size;
+			this.panel1.ResumeLayout(false);
+			this.panel1.PerformLayout();
+			base.ResumeLayout(false);
+		}
+	}
+}
