@@ -1,0 +1,9 @@
+namespace MetroTextBoxDesigns
+{
+	/// <summary>
+	/// The designer of PelsaVia.Metro.Controls.MetroTextBox: the library's control designer.
+	/// </summary>
+	internal class MetroTextBoxDesigner : ControlDesign.MetroControlDesigner
+	{
+	}
+}
