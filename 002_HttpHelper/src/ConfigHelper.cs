@@ -21,6 +21,14 @@ namespace HttpHelper
             get { return xmlDoc.SelectSingleNode("//version").InnerText; }
         }
 
+        /// <summary>
+        /// The connection string of the product's SQL Server, which SqlHelper uses.
+        /// </summary>
+        public string ConnectionString
+        {
+            get { return xmlDoc.SelectSingleNode("//connectionString").InnerText; }
+        }
+
 
     }
 }

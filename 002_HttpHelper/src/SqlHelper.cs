@@ -13,7 +13,7 @@ namespace HttpHelper
         private SqlConnection con;
         public SqlHelper()
         {
-            con = new SqlConnection("Data Source=203.0.113.10;Initial Catalog=appTest;User ID=App;Password=YOUR_PASSWORD");
+            con = new SqlConnection(new ConfigHelper().ConnectionString);
         }
 
         /// <summary>

@@ -618,38 +618,9 @@ namespace WebHelper
                         lbResult.Items.Add("下载图片文件：" + item.NewUrl);
                         lbResult.TopIndex = lbResult.Items.Count - 1;
                         string imageName = ph.DownWebFile(item.NewUrl, rootPath + "/images");
-                        html = html.Replace("\"" + item.OldUrl + "\"", "\"" + imageName.Replace(rootPath, "").Trim('/') + "\"");
-                        html = html.Replace("'" + item.OldUrl + "'", "'" + imageName.Replace(rootPath, "").Trim('/') + "'");
-                        html = html.Replace(item.OldUrl, imageName.Replace(rootPath, "").Trim('/'));
-                    }
-                    catch (Exception)
-                    {
-                        lbResult.Items.Add("下载失败，请手动下载");
-                        lbResult.TopIndex = lbResult.Items.Count - 1;
-                        continue;
-                    }
-                }
-            }
-
-            if (mcbImage.Checked)
-            {
-                List<PageUrl> imgs = ph.GetImageUrl();
-                if (!Directory.Exists(rootPath + "/images"))
-                {
-                    lbResult.Items.Add("创建路径：" + rootPath + "/images");
-                    lbResult.TopIndex = lbResult.Items.Count - 1;
-                    Directory.CreateDirectory(rootPath + "/images");
-                }
-                foreach (PageUrl item in imgs)
-                {
-                    try
-                    {
-                        lbResult.Items.Add("下载图片文件：" + item.NewUrl);
-                        lbResult.TopIndex = lbResult.Items.Count - 1;
-                        string imageName = ph.DownWebFile(item.NewUrl, rootPath + "/images");
-                        html = html.Replace("\"" + item.OldUrl + "\"", "\"../images/" + imageName + "\"");
-                        html = html.Replace("'" + item.OldUrl + "'", "'../images/" + imageName + "'");
-                        html = html.Replace(item.OldUrl, "../images/" + imageName);
+                        html = html.Replace("\"" + item.OldUrl + "\"", "\"images/" + imageName + "\"");
+                        html = html.Replace("'" + item.OldUrl + "'", "'images/" + imageName + "'");
+                        html = html.Replace(item.OldUrl, "images/" + imageName);
                     }
                     catch (Exception)
                     {
@@ -687,9 +658,9 @@ namespace WebHelper
                             lbResult.Items.Add("下载图片文件：" + imgitem.NewUrl);
                             lbResult.TopIndex = lbResult.Items.Count - 1;
                             string imageName = ph.DownWebFile(imgitem.NewUrl, rootPath + "/images");
-                            content = content.Replace(imgitem.OldUrl, "images/" + imageName);
-                            content = content.Replace("\"" + imgitem.OldUrl + "\"", "\"images/" + imageName + "\"");
-                            content = content.Replace("'" + imgitem.OldUrl + "'", "'images/" + imageName + "'");
+                            content = content.Replace(imgitem.OldUrl, "../images/" + imageName);
+                            content = content.Replace("\"" + imgitem.OldUrl + "\"", "\"../images/" + imageName + "\"");
+                            content = content.Replace("'" + imgitem.OldUrl + "'", "'../images/" + imageName + "'");
                         }
                         string cssname = "/css/" + Path.GetFileName(item.NewUrl.Substring(item.NewUrl.LastIndexOf("/") + 1)).Replace(".css", "") + ".css";
                         using (StreamWriter sw = new StreamWriter(rootPath + cssname, false, Encoding.UTF8))
@@ -1012,8 +983,14 @@ namespace WebHelper
 
         private void tabPage3_Enter(object sender, EventArgs e)
         {
-
-
+            // The catalogue's first page is shown once, on the first visit; after that the tab
+            // keeps whatever page or search it shows.
+            if (flpTems.Controls.Count > 0)
+                return;
+            TemplatLiaHelper t = new TemplatLiaHelper();
+            tems = t.GetTemplate(1);
+            Thread thead = new Thread(FillTemplatItem);
+            thead.Start();
         }
 
         /// <summary>
@@ -1280,8 +1257,8 @@ namespace WebHelper
                 };
                 flpImage.Controls.Add(panle);
 
-                imageIndex = tems.index;
-                imageTotalPage = tems.TotalIndex;
+                imageIndex = images.index;
+                imageTotalPage = images.totalPage;
                 mbtnImagePreviousPage.Enabled = true;
                 mbtnImageNextPage.Enabled = true;
                 if (imageIndex == 1)

@@ -185,6 +185,26 @@ namespace PelsaVia.Controls
 			}
 		}
 
+		/// <summary>
+		/// The colour the placeholder is shown in.
+		/// </summary>
+		[Category("Skin")]
+		public Color WaterColor { get; set; } = Color.Gray;
+
+		/// <summary>
+		/// The inner box's MouseClick handler (RefreshWaterText also calls it, with null): a click
+		/// into the box while it shows the placeholder clears it for typing.
+		/// </summary>
+		private void OnInputMouseClick(object a, EventArgs b)
+		{
+			if (this.WaterText == this.Text)
+			{
+				this.inputText.Text = "";
+				this.inputText.PasswordChar = '\0';
+				this.inputText.ForeColor = this.foreColor;
+			}
+		}
+
 		public bool IsPassWord
 		{
 			get
@@ -281,6 +301,12 @@ namespace PelsaVia.Controls
 			Size size2 = new Size(166, 28);
 			dMTextBox2.Size = size2;
 			this.inputText.TabIndex = 0;
+			this.inputText.Enter += this.HandleFocusEnter;
+			this.inputText.Leave += this.HandleFocusEnter;
+			this.inputText.MouseClick += this.OnInputMouseClick;
+			this.inputText.TextChanged += this.HandleTextValueChanged;
+			this.inputText.TextChanged += this.HandleMyTextValueChanged;
+			this.inputText.TextChanged += this.HandleMyValueChanged;
 			this.AutoScaleDimensions = new SizeF(6f, 12f);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.BackColor = Color.White;
