@@ -14,6 +14,7 @@ namespace SqlServerStandIn
         private const int PacketSize = 4096;
         private const byte SqlBatch = 0x01, Rpc = 0x03, Reply = 0x04, Attention = 0x06, Login7 = 0x10, PreLogin = 0x12;
         private const ushort DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttention = 0x20;
+        private const ushort CmdSelect = 0xC1;
         private const byte TokDone = 0xFD, TokDoneProc = 0xFE, TokDoneInProc = 0xFF;
         private static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
 
@@ -184,6 +185,8 @@ namespace SqlServerStandIn
 
         private static byte[] BVarChar(string s)
         {
+            if (s.Length > 255)
+                s = s.Substring(0, 255); // a long expression's column name would not fit
             byte[] text = Encoding.Unicode.GetBytes(s);
             var result = new byte[text.Length + 1];
             result[0] = (byte)s.Length;
@@ -311,7 +314,7 @@ namespace SqlServerStandIn
             {
                 bool last = !rpc && i == outcome.Sets.Count - 1;
                 WriteResultSet(w, outcome.Sets[i]);
-                WriteDone(w, done, (ushort)(DoneCount | (last ? 0 : DoneMore)), outcome.Sets[i].Rows.Count);
+                WriteDone(w, done, (ushort)(DoneCount | (last ? 0 : DoneMore)), outcome.Sets[i].Rows.Count, CmdSelect);
             }
             if (outcome.Sets.Count == 0)
                 WriteDone(w, done, (ushort)(DoneCount | (rpc ? DoneMore : 0)), outcome.Changed);
@@ -411,11 +414,12 @@ namespace SqlServerStandIn
             w.Write(1); // line number
         }
 
-        private static void WriteDone(BinaryWriter w, byte token, ushort status, long count)
+        /// <summary>SqlClient takes a DONE's row count as "rows changed" only when its command is not SELECT (0xC1).</summary>
+        private static void WriteDone(BinaryWriter w, byte token, ushort status, long count, ushort command = 0)
         {
             w.Write(token);
             w.Write(status);
-            w.Write((ushort)0xC1); // current command (SELECT); SqlClient does not look at it here
+            w.Write(command);
             w.Write(count);
         }
     }
