@@ -135,6 +135,10 @@ namespace PelsaVia.Controls
             }
         }
         protected override void OnPaint(PaintEventArgs e) {
+            // Items get their bounds once they are added; laying out again on every pass would
+            // move them, since the overflow branch starts from the stored spacing.
+            if (_items.Exists(item => item.GetBounds().IsEmpty))
+                UpdateItemPositions();
             e.Graphics.SmoothingMode = SmoothingMode.HighSpeed;
 
             int paddingLeft = Padding.Left;
@@ -179,6 +183,8 @@ namespace PelsaVia.Controls
         }
 
         protected override void OnMouseMove(MouseEventArgs e) {
+            if (_items.Exists(item => item.GetBounds().IsEmpty))
+                UpdateItemPositions();
             int itemWidth = _itemSize.Width;
             var width = 0;
             var height = 0;
