@@ -26,13 +26,33 @@ namespace PelsaVia
 
         protected override void DrawItem(Graphics g, PelsaVia.Controls.TalneNexItem _item, Rectangle rectItem)
         {
-           
+            TalneNexMenuItem item = _item as TalneNexMenuItem;
+            if (item == null)
+                return;
+            bool hover = item == this.MouseItem;
+            if (hover)
+                using (SolidBrush brush = new SolidBrush(item.MouseBackColor))
+                    g.FillRectangle(brush, rectItem);
+            Image image = (hover && item.HoverImage != null) ? item.HoverImage : item.Image;
+            Image right = (hover && item.RightHoverImage != null) ? item.RightHoverImage : item.RightImage;
+            int left = rectItem.X + 8;
+            if (image != null)
+            {
+                g.DrawImage(image, left, rectItem.Y + (rectItem.Height - image.Height) / 2, image.Width, image.Height);
+                left += image.Width + 8;
+            }
+            if (right != null)
+                g.DrawImage(right, rectItem.Right - right.Width - 8, rectItem.Y + (rectItem.Height - right.Height) / 2, right.Width, right.Height);
+            Rectangle textRect = new Rectangle(left, rectItem.Y, rectItem.Right - left - (right != null ? right.Width + 16 : 8), rectItem.Height);
+            TextRenderer.DrawText(g, item.Text, item.Font ?? this.Font, textRect, item.ForeColor.IsEmpty ? this.ForeColor : item.ForeColor,
+                TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
         }
 
        
         protected override void OnClick(EventArgs e)
         {
-           
+            if (this.MouseItem != null && this.ItemClick != null)
+                this.ItemClick(this.MouseItem, e);
             base.OnClick(e);
         }
 
