@@ -797,7 +797,7 @@ namespace PelsaVia.Metro.Controls
 		protected override void OnPaintBackground(PaintEventArgs e)
 		{
 			// The base background is not painted here. The fill happens in OnPaintForeground.
-			this.OnCustomPaintBackground(new MetroPaintEventArgs(this.BackColor, this.ForeColor, e));
+			this.OnCustomPaintBackground(new MetroPaintEventArgs(this.BackColor, this.ForeColor, e.Graphics));
 		}
 
 		/// <summary>
@@ -817,7 +817,7 @@ namespace PelsaVia.Metro.Controls
 		{
 			// CustomPaint handlers run before the clear and the fill below, and those two cover
 			// the whole client area. CustomPaintForeground runs after all drawing.
-			this.OnCustomPaint(new MetroPaintEventArgs(this.BackColor, this.ForeColor, e));
+			this.OnCustomPaint(new MetroPaintEventArgs(this.BackColor, this.ForeColor, e.Graphics));
 			Graphics graphics = e.Graphics;
 			graphics.SmoothingMode = SmoothingMode.HighQuality;
 			graphics.Clear((base.Parent != null) ? base.Parent.BackColor : this.BackColor);
@@ -850,7 +850,7 @@ namespace PelsaVia.Metro.Controls
 					graphics.FillRectangle(solidBrush2, new Rectangle(0, base.Height - 1, base.Width, 1));
 				}
 			}
-			this.OnCustomPaintForeground(new MetroPaintEventArgs(this.BackColor, this.ForeColor, e));
+			this.OnCustomPaintForeground(new MetroPaintEventArgs(this.BackColor, this.ForeColor, e.Graphics));
 		}
 
 		private void DrawIcon(Graphics graphics)

@@ -1,0 +1,16 @@
+using PelsaVia.Metro.Components;
+
+namespace PelsaVia.Metro.Interfaces
+{
+    /// <summary>
+    /// A control that takes a Metro style and theme, either its own or from a style manager.
+    /// </summary>
+    public interface IMetroControl
+    {
+        MetroColorStyle Style { get; set; }
+
+        MetroThemeStyle Theme { get; set; }
+
+        MetroStyleManager StyleManager { get; set; }
+    }
+}
