@@ -7,13 +7,13 @@ namespace PelsaVia
     public class GZIP
     {
         /// <summary>
-        /// When true, the request asks for gzip and a gzip reply is unpacked before it is read.
+        /// When true, a gzip reply is unpacked before it is read, and HttpPost asks for gzip.
         /// </summary>
         public bool AcceptGZIP { get; set; }
 
         /// <summary>
-        /// Set by HTTP to the reply's Content-Encoding ("gzip") when the reply came compressed;
-        /// null until then.
+        /// HttpPost sets it to the reply's Content-Encoding ("gzip") when gzip was accepted and the
+        /// reply came compressed; null until then.
         /// </summary>
         public string gzip { get; set; }
     }
