@@ -1,0 +1,1 @@
+var banner = "img/banner.png";
