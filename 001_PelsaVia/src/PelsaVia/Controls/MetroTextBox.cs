@@ -14,7 +14,11 @@ namespace PelsaVia.Controls
 
 		private string valueText;
 
-		private Color foreColor;
+		/// <summary>
+		/// The inner box takes this colour for its text through ForeColor; left empty, its text
+		/// would be drawn in a transparent colour.
+		/// </summary>
+		private Color foreColor = SystemColors.WindowText;
 
 		private bool isPassword;
 
