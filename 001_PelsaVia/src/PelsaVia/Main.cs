@@ -20,6 +20,19 @@ namespace PelsaVia
 			this.StartPosition = FormStartPosition.CenterScreen;
 		}
 
+		/// <summary>
+		/// The windows are laid out in pixels for the font their designers measured (6x12), and
+		/// their code places more controls at those pixels; they are not scaled to another font.
+		/// </summary>
+		protected override bool ScaleChildren
+		{
+			get { return false; }
+		}
+
+		protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+		{
+		}
+
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
