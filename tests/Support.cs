@@ -88,7 +88,7 @@ namespace WebHelper.Tests
                 throw new InvalidOperationException(dll + " did not start: " + line + p.StandardError.ReadToEnd());
         }
 
-        private static int FreePort()
+        public static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
@@ -123,10 +123,7 @@ namespace WebHelper.Tests
 
         public LocalSite()
         {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            Url = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "/";
-            l.Stop();
+            Url = "http://127.0.0.1:" + StandIns.FreePort() + "/";
             listener.Prefixes.Add(Url);
             listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();

@@ -28,11 +28,7 @@ namespace WebHelper.Tests
             Assert.Equal("127.0.0.1", LinkHelper.GetIP());
 
             IWebProxy proxy = WebRequest.DefaultWebProxy;
-            var dead = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            dead.Start();
-            int port = ((IPEndPoint)dead.LocalEndpoint).Port;
-            dead.Stop();
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port, true);
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + StandIns.FreePort(), true);
             try
             {
                 Assert.False(LinkHelper.IsInternet());

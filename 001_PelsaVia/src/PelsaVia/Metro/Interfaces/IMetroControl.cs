@@ -1,16 +1,10 @@
-using PelsaVia.Metro.Components;
-
 namespace PelsaVia.Metro.Interfaces
 {
     /// <summary>
-    /// A control that takes a Metro style and theme, either its own or from a style manager.
+    /// A control that takes a Metro style and theme, either its own or from a style manager, as a
+    /// Metro component does.
     /// </summary>
-    public interface IMetroControl
+    public interface IMetroControl : IMetroComponent
     {
-        MetroColorStyle Style { get; set; }
-
-        MetroThemeStyle Theme { get; set; }
-
-        MetroStyleManager StyleManager { get; set; }
     }
 }
