@@ -77,7 +77,7 @@ namespace WebHelper.Tests
         }
 
         [Fact]
-        public void GrabOnePage_SavesThePageWithItsImagesStylesheetAndScript()
+        public void GrabOnePage_SavesThePageWithItsImagesStylesheetScriptAndMusic()
         {
             var main = Ui.NewMain();
             string folder = NewSaveFolder();
@@ -98,6 +98,8 @@ namespace WebHelper.Tests
             Assert.Contains("\"images/photo.jpg\"", page);
             Assert.Contains("\"css/style.css\"", page);
             Assert.Contains("\"javascript/app.js\"", page);
+            Assert.Contains("\"music/tea.mid\"", page);
+            Assert.Equal(new[] { "tea.mid" }, Directory.GetFiles(Path.Combine(root, "music")).Select(Path.GetFileName));
             string css = File.ReadAllText(Path.Combine(root, "css", "style.css"));
             Assert.Contains("url(../images/bg.png)", css);
             Assert.Contains("url(../images/mark.gif)", css);

@@ -204,8 +204,7 @@ namespace HttpHelper
 
         public List<PageUrl> GetMusicUrl()
         {
-            // A single slash matches only a bgsound at document root, not one nested in the page.
-            HtmlNodeCollection list = htmlDoc.DocumentNode.SelectNodes("/bgsound[@src]");
+            HtmlNodeCollection list = htmlDoc.DocumentNode.SelectNodes("//bgsound[@src]");
             List<PageUrl> uris = new List<PageUrl>();
             if (list == null)
                 return uris;
