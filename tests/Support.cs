@@ -114,7 +114,7 @@ namespace WebHelper.Tests
     }
 
     /// <summary>
-    /// Serves tests/data/site on 127.0.0.1, the "local site" the grab jobs fetch.
+    /// Serves tests/data/site on 127.0.0.1, the "local site" the grab jobs fetch; "/" is index.html.
     /// </summary>
     public sealed class LocalSite : IDisposable
     {
@@ -136,7 +136,8 @@ namespace WebHelper.Tests
             {
                 HttpListenerContext c;
                 try { c = listener.GetContext(); } catch (Exception) { return; }
-                string file = Path.GetFullPath(Path.Combine(root, c.Request.Url.AbsolutePath.TrimStart('/')));
+                string path = c.Request.Url.AbsolutePath == "/" ? "index.html" : c.Request.Url.AbsolutePath.TrimStart('/');
+                string file = Path.GetFullPath(Path.Combine(root, path));
                 if (File.Exists(file))
                 {
                     byte[] body = File.ReadAllBytes(file);

@@ -77,7 +77,7 @@ namespace WebHelper.Tests
         }
 
         [Fact]
-        public void GrabOnePage_SavesThePageWithItsImagesStylesheetScriptAndMusic()
+        public void GrabOnePage_SavesThePageWithItsImagesStylesheetScriptMusicAndFlash()
         {
             var main = Ui.NewMain();
             string folder = NewSaveFolder();
@@ -96,15 +96,20 @@ namespace WebHelper.Tests
             string page = File.ReadAllText(Directory.GetFiles(root, "*.html").Single());
             Assert.Contains("\"images/logo.png\"", page);
             Assert.Contains("\"images/photo.jpg\"", page);
+            Assert.Contains("\"images/photo.small.jpg\"", page);
             Assert.Contains("\"css/style.css\"", page);
             Assert.Contains("\"javascript/app.js\"", page);
             Assert.Contains("\"music/tea.mid\"", page);
             Assert.Equal(new[] { "tea.mid" }, Directory.GetFiles(Path.Combine(root, "music")).Select(Path.GetFileName));
+            Assert.Contains("\"flash/movie.swf\"", page);
+            Assert.Equal(new[] { "movie.swf" }, Directory.GetFiles(Path.Combine(root, "flash")).Select(Path.GetFileName));
             string css = File.ReadAllText(Path.Combine(root, "css", "style.css"));
             Assert.Contains("url(../images/bg.png)", css);
             Assert.Contains("url(../images/mark.gif)", css);
-            Assert.Contains("\"images/banner.png\"", File.ReadAllText(Path.Combine(root, "javascript", "app.js")));
-            Assert.Equal(new[] { "banner.png", "bg.png", "logo.png", "mark.gif", "photo.jpg" },
+            string js = File.ReadAllText(Path.Combine(root, "javascript", "app.js"));
+            Assert.Contains("\"images/banner.png\"", js);
+            Assert.Contains("'images/sub.png'", js);
+            Assert.Equal(new[] { "banner.png", "bg.png", "logo.png", "mark.gif", "photo.jpg", "photo.small.jpg", "sub.png" },
                 Directory.GetFiles(Path.Combine(root, "images")).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
             Assert.False(Ui.Get<MyLoading>(main, "myLoding").IsRun);
         }
@@ -119,7 +124,7 @@ namespace WebHelper.Tests
 
             var panels = Ui.Get<FlowLayoutPanel>(main, "flpImages").Controls.Cast<Control>().ToList();
             var pictures = panels.Select(p => p.Controls.OfType<PictureBox>().Single().ImageLocation).ToList();
-            Assert.Equal(new[] { "img/logo.png", "img/photo.jpg", "img/bg.png", "img/mark.gif", "img/banner.png" }.Select(i => env.Site.Url + i),
+            Assert.Equal(new[] { "img/logo.png", "img/photo.jpg", "img/photo.small.jpg", "img/bg.png", "img/mark.gif", "img/banner.png", "img/sub.png" }.Select(i => env.Site.Url + i),
                 pictures.Select(p => p.Replace("css/../", "")));
 
             Ui.Raise(panels[0].Controls.OfType<MetroButton>().First(b => b.Text == "预览"), "OnClick", EventArgs.Empty);

@@ -15,6 +15,10 @@ namespace HttpHelper
             {
                 url = url.Substring(7);
             }
+            else if (url.StartsWith("https://"))
+            {
+                url = url.Substring(8);
+            }
             if (url.IndexOf("/") > 0)
                 url = url.Substring(0, url.IndexOf("/"));
             url = url.Substring(url.IndexOf(".") + 1);
@@ -50,6 +54,7 @@ namespace HttpHelper
             StreamReader sr = new StreamReader(s, Encoding.Default);
 
             string all = sr.ReadToEnd(); //读取网站的数据
+            sr.Close();
 
             HtmlDocument doc = new HtmlDocument();
             doc.LoadHtml(all);

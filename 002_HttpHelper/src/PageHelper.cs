@@ -21,16 +21,19 @@ namespace HttpHelper
         /// </summary>
         public PageHelper(string url)
         {
-            if (url.IndexOf("http://") < 0)
+            if (url.IndexOf("http://") < 0 && url.IndexOf("https://") < 0)
             {
 
                 url = "http://" + url;
             }
             oldUrl = url;
             htmlDoc.LoadHtml(DownWebResource(url));
-            if (url.LastIndexOf("/") <= 6)
+            // The host starts after the scheme's "//"; an address with no slash after it has no
+            // path.
+            int hostStart = url.IndexOf("//") + 2;
+            if (url.LastIndexOf("/") < hostStart)
             {
-                pageUrl = url;
+                pageUrl = url + "/";
             }
             else
             {
@@ -38,7 +41,7 @@ namespace HttpHelper
                 // are appended to it.
                 pageUrl = url.Substring(0, url.LastIndexOf("/") + 1);
             }
-            if (url.LastIndexOf("/") <= 6)
+            if (url.LastIndexOf("/") < hostStart)
             {
                 rootUrl = url;
             }
@@ -46,10 +49,10 @@ namespace HttpHelper
             {
                 // rootUrl is scheme plus host with a slash, and links starting with "/" are
                 // appended to it.
-                rootUrl = url.Substring(0, url.IndexOf("/", 7) + 1);
+                rootUrl = url.Substring(0, url.IndexOf("/", hostStart) + 1);
             }
             rootUrl = rootUrl.Substring(rootUrl.Length - 1, 1) == "/" ? rootUrl : rootUrl + "/";
-            domainName = pageUrl.Replace("http://", "");
+            domainName = pageUrl.Replace("https://", "").Replace("http://", "");
             if (domainName.IndexOf("/") > 0)
                 domainName = domainName.Substring(0, domainName.IndexOf("/"));
         }
@@ -59,9 +62,11 @@ namespace HttpHelper
         /// </summary>
         public string DownWebResource(string url)
         {
-            WebClient wc = new WebClient();
-            wc.Encoding = Encoding.UTF8;
-            return wc.DownloadString(url);
+            using (WebClient wc = new WebClient())
+            {
+                wc.Encoding = Encoding.UTF8;
+                return wc.DownloadString(url);
+            }
         }
 
         /// <summary>
@@ -81,11 +86,11 @@ namespace HttpHelper
                     if (uri == "")
                         continue;
                     o.OldUrl = uri;
-                    if (uri.Substring(0, 2) == "//")
+                    if (uri.StartsWith("//"))
                     {
                         uri = "http://" + uri.Substring(2);
                     }
-                    if (uri.IndexOf("http://") < 0)
+                    if (uri.IndexOf("http://") < 0 && uri.IndexOf("https://") < 0)
                     {
                         if (uri.Substring(0, 1) == "/")
                         {
@@ -116,6 +121,10 @@ namespace HttpHelper
                 // Drops the surrounding parentheses.
                 uri = uri.Substring(1, uri.Length - 2);
                 o.OldUrl = uri;
+                if (uri.Substring(0, 2) == "//")
+                {
+                    uri = "http://" + uri.Substring(2);
+                }
                 if (uri.IndexOf("http://") < 0)
                 {
                     if (uri.Substring(0, 1) == "/")
@@ -147,11 +156,11 @@ namespace HttpHelper
                 if (uri == "")
                     continue;
                 o.OldUrl = uri;
-                if (uri.Substring(0, 2) == "//")
+                if (uri.StartsWith("//"))
                 {
                     uri = "http://" + uri.Substring(2);
                 }
-                if (uri.IndexOf("http://") < 0)
+                if (uri.IndexOf("http://") < 0 && uri.IndexOf("https://") < 0)
                 {
                     if (uri.Substring(0, 1) == "/")
                     {
@@ -181,11 +190,11 @@ namespace HttpHelper
                 if (uri == "")
                     continue;
                 o.OldUrl = uri;
-                if (uri.Substring(0, 2) == "//")
+                if (uri.StartsWith("//"))
                 {
                     uri = "http://" + uri.Substring(2);
                 }
-                if (uri.IndexOf("http://") < 0)
+                if (uri.IndexOf("http://") < 0 && uri.IndexOf("https://") < 0)
                 {
                     if (uri.Substring(0, 1) == "/")
                     {
@@ -215,11 +224,11 @@ namespace HttpHelper
                 if (uri == "")
                     continue;
                 o.OldUrl = uri;
-                if (uri.Substring(0, 2) == "//")
+                if (uri.StartsWith("//"))
                 {
                     uri = "http://" + uri.Substring(2);
                 }
-                if (uri.IndexOf("http://") < 0)
+                if (uri.IndexOf("http://") < 0 && uri.IndexOf("https://") < 0)
                 {
                     if (uri.Substring(0, 1) == "/")
                     {
@@ -270,7 +279,7 @@ namespace HttpHelper
                 }
             }
 
-            list = htmlDoc.DocumentNode.SelectNodes("//EMBED[@src]");
+            list = htmlDoc.DocumentNode.SelectNodes("//embed[@src]");
             if (list != null)
             {
                 foreach (HtmlNode node in list)
@@ -278,7 +287,7 @@ namespace HttpHelper
                     PageUrl o = new PageUrl();
                     string uri = node.Attributes["src"].Value;
                     o.OldUrl = uri;
-                    if (uri.IndexOf("http://") < 0)
+                    if (uri.IndexOf("http://") < 0 && uri.IndexOf("https://") < 0)
                     {
                         if (uri.Substring(0, 1) == "/")
                         {
@@ -307,7 +316,7 @@ namespace HttpHelper
                     {
                         continue;
                     }
-                    if (uri.IndexOf("http://") < 0)
+                    if (uri.IndexOf("http://") < 0 && uri.IndexOf("https://") < 0)
                     {
                         if (uri.Substring(0, 1) == "/")
                         {
@@ -406,9 +415,8 @@ namespace HttpHelper
                 o.NewUrl = uri;
                 images.Add(o);
             }
-            // With ^ and $ and no Multiline option, this matches only if the whole script is a
-            // single quoted string.
-            regex = new Regex(@"^'[http://]?[a-zA-Z0-9./\-_]+.[png]?[jpg]?[gif]?[bmp]?'$");
+            // Single-quoted paths anywhere in the script, ending in one of the image types.
+            regex = new Regex(@"'[http://]?[a-zA-Z0-9./\-_]+\.(png|jpg|gif|bmp)'");
             mc = regex.Matches(js);
             for (var i = 0; i < mc.Count; i++)
             {
@@ -460,7 +468,7 @@ namespace HttpHelper
                     ex = uri2.Substring(uri2.LastIndexOf(".") + 1);
                     if (ex.ToLower() == "mth" || ex.ToLower() == "exe" || ex.ToLower() == "rar" || ex.ToLower() == "zip") continue;
                     if (uri.Contains("javascript")) continue;
-                    // https links are kept as they are here, unlike in the other extractors.
+                    // Absolute http and https links are kept as they are.
                     if (uri.IndexOf("http://") < 0 && uri.IndexOf("https://") < 0)
                     {
                         if (uri.Substring(0, 1) == "/")
@@ -503,9 +511,9 @@ namespace HttpHelper
             if (fileName.IndexOf(".") > 0)
             {
                 type = fileName.Substring(fileName.LastIndexOf(".") + 1);
-                // The name is cut at the first dot and the type taken after the last one, so
-                // "a.min.js" is saved as "a.js".
-                fileName = fileName.Substring(0, fileName.IndexOf("."));
+                // The name and the type are split at the last dot, so "a.min.js" is saved as
+                // "a.min.js" and does not share a file with "a.js".
+                fileName = fileName.Substring(0, fileName.LastIndexOf("."));
                 // Server-side page types are saved as .html.
                 if (type == "htm" || type == "aspx" || type == "do" || type == "jsp" || type == "php" || type == "perl" || type == "cgi" || type == "shtml" || type == "asp" || type == "stm" || type == "shtm")
                 {

@@ -25,8 +25,15 @@ namespace HttpHelper
             ConfigHelper config = new ConfigHelper();
             SqlCommand cmd = new SqlCommand("select top 1 Version from T_Version order by UpdateTime desc", con);
             con.Open();
-            object obj = cmd.ExecuteScalar();
-            con.Close();
+            object obj;
+            try
+            {
+                obj = cmd.ExecuteScalar();
+            }
+            finally
+            {
+                con.Close();
+            }
             // With no row, ExecuteScalar returns null, so no update is reported; a DBNull value
             // falls through as an empty string and does.
             if (obj == null)

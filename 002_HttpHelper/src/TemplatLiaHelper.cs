@@ -61,7 +61,7 @@ namespace HttpHelper
             }
             // A null page number means the first page.
             int startindex = index == null ? 1 : (int)index;
-            html.LoadHtml(LinkHelper.GetHtml("http://www.cssmoban.com/tags.asp?page=" + startindex + "&n=" + key , Encoding.UTF8));
+            html.LoadHtml(LinkHelper.GetHtml("http://www.cssmoban.com/tags.asp?page=" + startindex + "&n=" + Uri.EscapeDataString(key) , Encoding.UTF8));
             //网站不存在
             if (html.DocumentNode.OuterHtml.Contains("您要找的页面不在地球上或者已经被删除"))
             {
@@ -69,6 +69,11 @@ namespace HttpHelper
             }
 
             HtmlNodeCollection node = html.DocumentNode.SelectNodes("//ul[@class='thumbItem large clearfix']/li");//图片
+            //没有符合条件的模板
+            if (node == null)
+            {
+                return templats;
+            }
             for (int i = 0; i < node.Count; i++)
             {
                 // List items without a linked image are skipped, as are links with an empty href.
@@ -108,6 +113,11 @@ namespace HttpHelper
             else
                 html.LoadHtml(LinkHelper.GetHtml("http://www.cssmoban.com/cssthemes/index_" + startindex + ".shtml", Encoding.UTF8));
             HtmlNodeCollection node = html.DocumentNode.SelectNodes("//ul[@class='thumbItem large clearfix']/li");//图片
+            //没有这一页
+            if (node == null)
+            {
+                return templats;
+            }
             for (int i = 0; i < node.Count; i++)
             {
                 if (node[i].SelectNodes("./a/img") == null)

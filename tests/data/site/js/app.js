@@ -1,1 +1,2 @@
 var banner = "img/banner.png";
+var side = 'img/sub.png';
