@@ -110,6 +110,8 @@ namespace WebHelper
                     {
                         //输入参数和方法名称  
                         wb.Document.InvokeScript("openUrl", new object[] { url });
+                        // The control is released once the call has returned.
+                        BeginInvoke(new MethodInvoker(wb.Dispose));
                     };
 
                 };
@@ -132,6 +134,8 @@ namespace WebHelper
                     {
                         //输入参数和方法名称  
                         wb.Document.InvokeScript("openUrl", new object[] { url });
+                        // The control is released once the call has returned.
+                        BeginInvoke(new MethodInvoker(wb.Dispose));
                     };
                 };
                 this.Controls.Add(p);
@@ -260,7 +264,7 @@ namespace WebHelper
             else
             {
                 webUrl = mtxtUrl.Text;
-                rootPath = txtPath.Text + "/" + webUrl.Replace("http://", "").Replace("/", "-").Replace("?", "-").Replace(".", "-");
+                rootPath = txtPath.Text + "/" + webUrl.Replace("https://", "").Replace("http://", "").Replace("/", "-").Replace("?", "-").Replace(".", "-");
                 // The log is cleared once per single-page run. DownOnePage itself does not clear
                 // it, so a subpage run shows every page's log in one list.
                 lbResult.Items.Clear();
@@ -358,11 +362,11 @@ namespace WebHelper
                             content = content.Replace("\"" + imgitem.OldUrl + "\"", "\"../images/" + imageName + "\"");
                             content = content.Replace("'" + imgitem.OldUrl + "'", "'../images/" + imageName + "'");
                         }
-                        // The local name is the last path segment with ".css" stripped and added
-                        // back, so a segment without the extension still gets one. For example,
-                        // ".../site/main" becomes "/css/main.css", and ".../style.css" becomes
-                        // "/css/style.css".
-                        string cssname = "/css/" + Path.GetFileName(item.NewUrl.Substring(item.NewUrl.LastIndexOf("/") + 1)).Replace(".css", "")+".css";
+                        // The local name is the last path segment, less its query string, with
+                        // ".css" stripped and added back, so a segment without the extension still
+                        // gets one. For example, ".../site/main" becomes "/css/main.css", and
+                        // ".../style.css?v=2" becomes "/css/style.css".
+                        string cssname = "/css/" + Path.GetFileName(item.NewUrl.Substring(item.NewUrl.LastIndexOf("/") + 1)).Split('?')[0].Replace(".css", "")+".css";
                         using (StreamWriter sw = new StreamWriter(rootPath + cssname, false, Encoding.UTF8))
                         {
                             lbResult.Items.Add("下载CSS文件：" + item.NewUrl);
@@ -417,7 +421,7 @@ namespace WebHelper
                             content = content.Replace("\"" + imgitem.OldUrl + "\"", "\"images/" + imageName + "\"");
                             content = content.Replace("'" + imgitem.OldUrl + "'", "'images/" + imageName + "'");
                         }
-                        string jsname = "/javascript/" + Path.GetFileName(item.NewUrl.Substring(item.NewUrl.LastIndexOf("/") + 1)).Replace(".js", "")+".js";
+                        string jsname = "/javascript/" + Path.GetFileName(item.NewUrl.Substring(item.NewUrl.LastIndexOf("/") + 1)).Split('?')[0].Replace(".js", "")+".js";
                         using (StreamWriter sw = new StreamWriter(rootPath + jsname, false, Encoding.UTF8))
                         {
                             lbResult.Items.Add("下载Javascript文件：" + item.NewUrl);
@@ -511,13 +515,13 @@ namespace WebHelper
 
             if (html.Contains("gb2312"))
                 en = Encoding.GetEncoding("gb2312");
-            using (StreamWriter sw = new StreamWriter(rootPath + "/" + ph.oldUrl.Trim('/').Replace("http://", "").Replace("/", "-").Replace(".", "-").Replace("?", "-") + ".html", false, en))
+            using (StreamWriter sw = new StreamWriter(rootPath + "/" + ph.oldUrl.Trim('/').Replace("https://", "").Replace("http://", "").Replace("/", "-").Replace(".", "-").Replace("?", "-") + ".html", false, en))
             {
-                lbResult.Items.Add("保存页面：" + rootPath + "/" + ph.oldUrl.Trim('/').Replace("http://", "").Replace("/", "-").Replace(".", "-").Replace("?", "-") + ".html");
+                lbResult.Items.Add("保存页面：" + rootPath + "/" + ph.oldUrl.Trim('/').Replace("https://", "").Replace("http://", "").Replace("/", "-").Replace(".", "-").Replace("?", "-") + ".html");
                 lbResult.TopIndex = lbResult.Items.Count - 1;
                 // DownAllChildPageThead reads this right after each call, to point the parent
                 // page's links at the saved subpage.
-                pageFileName = ph.oldUrl.Trim('/').Replace("http://", "").Replace("/", "-").Replace(".", "-").Replace("?", "-") + ".html";
+                pageFileName = ph.oldUrl.Trim('/').Replace("https://", "").Replace("http://", "").Replace("/", "-").Replace(".", "-").Replace("?", "-") + ".html";
                 sw.Write(html);
                 newPagePath = ph.oldUrl.Trim('/') + ".html";
             }
@@ -566,7 +570,7 @@ namespace WebHelper
         /// </summary>
         public void DownAllChildPage()
         {
-            rootPath = txtPath.Text + "/" + parentUrl.Replace("http://", "").Replace("/", "-").Replace("?", "-").Replace(".", "-");
+            rootPath = txtPath.Text + "/" + parentUrl.Replace("https://", "").Replace("http://", "").Replace("/", "-").Replace("?", "-").Replace(".", "-");
             Thread thread = new Thread(DownAllChildPageThead);
             thread.Start();
         }
@@ -662,7 +666,7 @@ namespace WebHelper
                             content = content.Replace("\"" + imgitem.OldUrl + "\"", "\"../images/" + imageName + "\"");
                             content = content.Replace("'" + imgitem.OldUrl + "'", "'../images/" + imageName + "'");
                         }
-                        string cssname = "/css/" + Path.GetFileName(item.NewUrl.Substring(item.NewUrl.LastIndexOf("/") + 1)).Replace(".css", "") + ".css";
+                        string cssname = "/css/" + Path.GetFileName(item.NewUrl.Substring(item.NewUrl.LastIndexOf("/") + 1)).Split('?')[0].Replace(".css", "") + ".css";
                         using (StreamWriter sw = new StreamWriter(rootPath + cssname, false, Encoding.UTF8))
                         {
                             lbResult.Items.Add("下载CSS文件：" + item.NewUrl);
@@ -713,7 +717,7 @@ namespace WebHelper
                             content = content.Replace("\"" + imgitem.OldUrl + "\"", "\"images/" + imageName + "\"");
                             content = content.Replace("'" + imgitem.OldUrl + "'", "'images/" + imageName + "'");
                         }
-                        string jsname = "/javascript/" + Path.GetFileName(item.NewUrl.Substring(item.NewUrl.LastIndexOf("/") + 1)).Replace(".js", "") + ".js";
+                        string jsname = "/javascript/" + Path.GetFileName(item.NewUrl.Substring(item.NewUrl.LastIndexOf("/") + 1)).Split('?')[0].Replace(".js", "") + ".js";
                         using (StreamWriter sw = new StreamWriter(rootPath + jsname, false, Encoding.UTF8))
                         {
                             lbResult.Items.Add("下载Javascript文件：" + item.NewUrl);
@@ -802,9 +806,9 @@ namespace WebHelper
 
             if (html.Contains("gb2312"))
                 en = Encoding.GetEncoding("gb2312");
-            using (StreamWriter sw = new StreamWriter(rootPath + "/" + ph.oldUrl.Trim('/').Replace("http://", "").Replace("/", "-").Replace(".", "-").Replace("?", "-") + ".html", false, en))
+            using (StreamWriter sw = new StreamWriter(rootPath + "/" + ph.oldUrl.Trim('/').Replace("https://", "").Replace("http://", "").Replace("/", "-").Replace(".", "-").Replace("?", "-") + ".html", false, en))
             {
-                lbResult.Items.Add("保存页面：" + rootPath + "/" + ph.oldUrl.Trim('/').Replace("http://", "").Replace("/", "-").Replace(".", "-").Replace("?", "-") + ".html");
+                lbResult.Items.Add("保存页面：" + rootPath + "/" + ph.oldUrl.Trim('/').Replace("https://", "").Replace("http://", "").Replace("/", "-").Replace(".", "-").Replace("?", "-") + ".html");
                 lbResult.TopIndex = lbResult.Items.Count - 1;
 
                 //修改html中的子页面
