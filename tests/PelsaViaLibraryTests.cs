@@ -103,16 +103,19 @@ namespace WebHelper.Tests
 			}
 		}
 
-		// One item sits at 0..78; three overflow to 48 px items at x = 48, 148 and 248. Only the
-		// band from y = 20 down counts as a hit.
+		// One item sits at 0..78, or at 0..114 when its spacing overflows the default width; three
+		// overflow to 38 px items at x = 0, 43 and 86, and a fourth added after the first layout
+		// makes four 28 px items at x = 0, 32, 64 and 96. Only the band from y = 20 down counts.
 		[Theory]
-		[InlineData(1, 30, 40, 0)]
-		[InlineData(1, 30, 10, -1)]
-		[InlineData(3, 160, 40, 1)]
-		[InlineData(3, 10, 40, -1)]
-		public void MetroToolBar_ClickInAnItemsBandSelectsIt(int count, int x, int y, int expected)
+		[InlineData(1, 0, 0, 30, 40, 0)]
+		[InlineData(1, 0, 0, 30, 10, -1)]
+		[InlineData(1, 100, 0, 100, 40, 0)]
+		[InlineData(3, 0, 0, 60, 40, 1)]
+		[InlineData(3, 0, 0, 160, 40, -1)]
+		[InlineData(3, 0, 1, 100, 40, 3)]
+		public void MetroToolBar_ClickInAnItemsBandSelectsIt(int count, int space, int later, int x, int y, int expected)
 		{
-			var bar = new ToolBar { Size = new Size(400, 58) };
+			var bar = new ToolBar { Size = new Size(400, 58), ItemSpace = space };
 			for (int i = 0; i < count; i++)
 				bar.Items.Add(new MetroToolItem { Text = "Item" + i });
 			int itemChanged = 0, indexChanged = 0;
@@ -120,6 +123,8 @@ namespace WebHelper.Tests
 			bar.SelectedIndexChanged += (s, e) => indexChanged++;
 			using (Show(bar))
 			{
+				for (int i = 0; i < later; i++)
+					bar.Items.Add(new MetroToolItem { Text = "Later" + i });
 				bar.ClickAt(x, y);
 				Assert.Equal(expected, bar.SelectedIndex);
 				Assert.Equal(expected < 0 ? 0 : 1, itemChanged);
@@ -198,6 +203,8 @@ namespace WebHelper.Tests
 
 		[Theory]
 		[InlineData("gzip", true)]
+		[InlineData("gzip", false)]
+		[InlineData("deflate", false)]
 		[InlineData(null, true)]
 		[InlineData(null, false)]
 		public void HttpGet_ReturnsThePageAndUnpacksGzip(string encoding, bool accept)
@@ -213,7 +220,7 @@ namespace WebHelper.Tests
 				if (encoding != null)
 				{
 					var packed = new MemoryStream();
-					using (var gz = new GZipStream(packed, CompressionMode.Compress))
+					using (Stream gz = encoding == "gzip" ? (Stream)new GZipStream(packed, CompressionMode.Compress) : new DeflateStream(packed, CompressionMode.Compress))
 						gz.Write(body, 0, body.Length);
 					body = packed.ToArray();
 					context.Response.AddHeader("Content-Encoding", encoding);
@@ -225,6 +232,44 @@ namespace WebHelper.Tests
 			{
 				string page = HTTP.HttpGet("http://127.0.0.1:" + port + "/", Encoding.UTF8, "test", 5000, new GZIP { AcceptGZIP = accept }, null);
 				Assert.Equal("你好 page", page);
+			}
+			finally
+			{
+				listener.Close();
+			}
+		}
+
+		// The page answers a GET with a redirect; the form goes by POST to where it points.
+		[Fact]
+		public void HttpPost_PostsTheFormWhereThePageRedirects()
+		{
+			int port = StandIns.FreePort();
+			var listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Start();
+			AsyncCallback answer = null;
+			answer = ar =>
+			{
+				var context = listener.EndGetContext(ar);
+				if (context.Request.HttpMethod == "GET")
+				{
+					context.Response.StatusCode = 302;
+					context.Response.AddHeader("Location", "/post");
+					context.Response.Close();
+					listener.BeginGetContext(answer, null);
+					return;
+				}
+				string form = new StreamReader(context.Request.InputStream).ReadToEnd();
+				byte[] body = Encoding.UTF8.GetBytes(context.Request.Url.AbsolutePath + " " + form);
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+			};
+			listener.BeginGetContext(answer, null);
+			try
+			{
+				var form = new System.Collections.Generic.Dictionary<string, string> { { "name", "中" } };
+				string reply = HTTP.HttpPost("http://127.0.0.1:" + port + "/form", form, Encoding.UTF8, null, null, "test", 5000, null, null);
+				Assert.Equal("/post name=%e4%b8%ad", reply);
 			}
 			finally
 			{
@@ -259,6 +304,10 @@ namespace WebHelper.Tests
 				Assert.Equal(19, inner.Left);
 				box.AppendText("abc");
 				Assert.Equal("abc", box.Text);
+				int resized = 0;
+				box.Resize += (s, e) => resized++;
+				box.Width = 220;
+				Assert.Equal(1, resized);
 				box.Refresh();
 				Application.DoEvents();
 			}

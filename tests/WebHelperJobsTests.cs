@@ -63,7 +63,8 @@ namespace WebHelper.Tests
         {
             var box = Ui.Get<MetroTextBox>(Ui.NewMain(), "mtxtUrl");
             var inner = Ui.Get<TextBox>(box, "inputText");
-            Assert.Equal("请输入网站地址", box.Text);
+            Assert.Equal("请输入网站地址", inner.Text);
+            Assert.Equal("", box.Text);
 
             Ui.Raise(inner, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             Assert.Equal("", box.Text);
@@ -72,7 +73,8 @@ namespace WebHelper.Tests
 
             inner.Text = "";
             Ui.Raise(inner, "OnLeave", EventArgs.Empty);
-            Assert.Equal("请输入网站地址", box.Text);
+            Assert.Equal("请输入网站地址", inner.Text);
+            Assert.Equal("", box.Text);
             Assert.Equal(Color.Gray, inner.ForeColor);
         }
 
@@ -84,7 +86,7 @@ namespace WebHelper.Tests
             Ui.Get<TextBox>(main, "txtPath").Text = folder;
 
             // With the placeholder still in the box nothing is fetched.
-            Assert.Equal(new[] { "请输入正确的网址，网址必须以'Http:'//开头" }, Ui.Answering(() => Ui.Call(main, "mbtnGet_Click", main, EventArgs.Empty)));
+            Assert.Equal(new[] { "请输入网址，以'Http://'开头" }, Ui.Answering(() => Ui.Call(main, "mbtnGet_Click", main, EventArgs.Empty)));
             Assert.Empty(Directory.GetFileSystemEntries(folder));
 
             Ui.Get<MetroTextBox>(main, "mtxtUrl").Text = env.Site.Url + "index.html";

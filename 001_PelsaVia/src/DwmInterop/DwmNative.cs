@@ -78,7 +78,7 @@ namespace DwmInterop
         /// phThumbnail receives a handle that must later be released with DwmUnregisterThumbnail.
         /// </summary>
         [DllImport("dwmapi.dll")]
-        public static extern int DwmRegisterThumbnail(IntPtr hWndDest, IntPtr hWndSrc, ref Size pSize, ref IntPtr phThumbnail);
+        public static extern int DwmRegisterThumbnail(IntPtr hWndDest, IntPtr hWndSrc, out IntPtr phThumbnail);
 
         [DllImport("dwmapi.dll")]
         public static extern int DwmUnregisterThumbnail(IntPtr hThumbnail);

@@ -38,7 +38,8 @@ namespace PelsaVia
                     request.Timeout = timeout;
                     request.ReadWriteTimeout = request.Timeout;
                     request.UserAgent = UserAgent;
-                    request.Headers.Set("Accept-Encoding", "gzip,deflate");
+                    // Asks for gzip or deflate and unpacks whichever the reply uses.
+                    request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
                     if
                     (
                         cookie != null)
@@ -57,6 +58,7 @@ namespace PelsaVia
                         case HttpStatusCode.Found://302
                             return response;
                     }
+                    response.Close();
                 }
 
             }
@@ -65,8 +67,9 @@ namespace PelsaVia
             #endregion
         }
         /// <summary>
-        /// Works like the GET helper but also sets the referer and asks for gzip only when Gzi
-        /// accepts it. Every exception is swallowed and null is returned.
+        /// Works like the GET helper but also sets the referer, asks for gzip only when Gzi
+        /// accepts it, and does not follow a redirect, so a 302 reaches the caller. Every
+        /// exception is swallowed and null is returned.
         /// </summary>
         private static HttpWebResponse GetResponse(
            #region
@@ -94,6 +97,7 @@ namespace PelsaVia
                     request.ReadWriteTimeout = request.Timeout;
                     request.Referer = referer;
                     request.UserAgent = UserAgent;
+                    request.AllowAutoRedirect = false;
                     if (Gzi != null && true == Gzi.AcceptGZIP)
                         request.Headers.Set("Accept-Encoding", "gzip");
 
@@ -115,6 +119,7 @@ namespace PelsaVia
                                     Gzi.gzip = response.Headers["Content-Encoding"];
                                 return response;
                         }
+                        response.Close();
                     }
                 }
                 catch { }
@@ -180,7 +185,8 @@ namespace PelsaVia
                     {
                         case 302:
 
-                            String getUrl = response.Headers[HttpResponseHeader.Location];
+                            // A relative Location is taken against the address that answered.
+                            String getUrl = new Uri(response.ResponseUri, response.Headers[HttpResponseHeader.Location]).ToString();
 
                             request = WebRequest.Create(getUrl) as HttpWebRequest;
                             request.Timeout = TimeOut;
@@ -305,8 +311,8 @@ namespace PelsaVia
                         // Only 200 is read here. A 302 passed on by the helper falls through to
                         // null.
                         case 200:
-                            // Only gzip is decompressed. Any other reply is decoded as it arrives,
-                            // using the given encoding.
+                            // A gzip or deflate reply arrives already unpacked by the request; the
+                            // text is decoded using the given encoding.
                             if (Gzi != null && true == Gzi.AcceptGZIP && string.Equals(response.Headers["Content-Encoding"], "gzip"))
                                 zin = new GZipStream(response.GetResponseStream(), CompressionMode.Decompress);
                             else

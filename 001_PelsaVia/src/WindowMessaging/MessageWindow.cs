@@ -59,13 +59,14 @@ namespace WindowMessaging
                 handler(ref m);
             }
             // Message.Result is a property and cannot be passed by ref, so it is copied out and
-            // written back.
+            // written back. A message that DWM handles keeps its result and goes no further.
             IntPtr result = m.Result;
-            DwmNative.DwmDefWindowProc(Handle,m.Msg,m.WParam,m.LParam,ref result);
-            m.Result = result;
+            if (DwmNative.DwmDefWindowProc(Handle,m.Msg,m.WParam,m.LParam,ref result) != 0) {
+                m.Result = result;
+                return;
+            }
             bool b = Convert.ToBoolean(FilterMessage(ref m));
-            // Nonzero goes to base handling and zero to DefWndProc. Either path runs after
-            // DwmDefWindowProc and may overwrite its result.
+            // Nonzero goes to base handling and zero to DefWndProc.
             if (b) {
                 base.WndProc(ref m);
                 return;

@@ -22,6 +22,11 @@ namespace PelsaVia.Controls
 
 		private bool isPassword;
 
+		/// <summary>
+		/// The font the inner box takes on each focus change, made once.
+		/// </summary>
+		private static readonly Font inputFont = new Font("微软雅黑", 10f, FontStyle.Regular);
+
 		private IContainer components;
 
 		private Panel panel1;
@@ -113,7 +118,8 @@ namespace PelsaVia.Controls
 		{
 			get
 			{
-				return this.inputText.Text;
+				// A box that shows its placeholder, or text matching it, reads as empty.
+				return this.inputText.Text == this.WaterText ? "" : this.inputText.Text;
 			}
 			set
 			{
@@ -129,7 +135,7 @@ namespace PelsaVia.Controls
 		{
 			// Text that matches the placeholder counts as empty: it is cleared and unmasked. The
 			// length check keeps an empty placeholder from matching an empty box.
-			if (this.WaterText == this.Text && this.WaterText.Length > 0)
+			if (this.WaterText == this.inputText.Text && this.WaterText.Length > 0)
 			{
 				this.inputText.ForeColor = this.foreColor;
 				this.inputText.Text = "";
@@ -155,10 +161,10 @@ namespace PelsaVia.Controls
 
 		private void HandleFocusEnter(object a, EventArgs b)
 		{
-			this.inputText.Font = new Font("微软雅黑", 10f, FontStyle.Regular);
+			this.inputText.Font = inputFont;
 			// On entering focus, a shown placeholder is removed so typing starts in an empty box
 			// with the normal color.
-			if (this.WaterText == this.Text)
+			if (this.WaterText == this.inputText.Text)
 			{
 				this.inputText.Text = "";
 				this.inputText.PasswordChar = '\0';
@@ -167,7 +173,7 @@ namespace PelsaVia.Controls
 			else if (this.Text.Length == 0)
 			{
 				this.inputText.ForeColor = Color.Gray;
-				this.inputText.Font = new Font("微软雅黑", 10f, FontStyle.Regular);
+				this.inputText.Font = inputFont;
 				this.inputText.Text = this.WaterText;
 				this.inputText.PasswordChar = '\0';
 			}
@@ -201,7 +207,7 @@ namespace PelsaVia.Controls
 		/// </summary>
 		private void OnInputMouseClick(object a, EventArgs b)
 		{
-			if (this.WaterText == this.Text)
+			if (this.WaterText == this.inputText.Text)
 			{
 				this.inputText.Text = "";
 				this.inputText.PasswordChar = '\0';
@@ -229,7 +235,7 @@ namespace PelsaVia.Controls
 				}
 				// If the placeholder is showing, the mask is removed again. Otherwise the hint
 				// would appear as asterisks.
-				if (this.WaterText == this.Text && this.inputText.PasswordChar == '*')
+				if (this.WaterText == this.inputText.Text && this.inputText.PasswordChar == '*')
 				{
 					this.inputText.PasswordChar = '\0';
 				}

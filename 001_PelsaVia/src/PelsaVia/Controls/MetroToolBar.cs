@@ -103,23 +103,21 @@ namespace PelsaVia.Controls
 
             // The overflow branch is used when the items at their current size and spacing would
             // be wider than DefaultSize (124 px). It recomputes a shared width and spacing instead
-            // of using ItemSize.
+            // of using ItemSize, so that the items fit in DefaultSize.
             if ((_itemSize.Width + _itemSpace) * _items.Count > DefaultSize.Width) {
-                // Example with 3 items and a previous spacing of 0: (124 - 10) / 3 - 0 + 10 = 48
-                // px wide.
-                _defaultItemSize.Width = (DefaultSize.Width - 10) / _items.Count - _defaultItemSpace + 10;
-                // Continuing the example: ((48 - 10) * 3 - 10) / 2 = 52. This value is stored, so
-                // the next layout pass starts from it instead of 0.
-                _defaultItemSpace = ((_defaultItemSize.Width - 10) * _items.Count - 10) / (_items.Count - 1);
+                // Example with 3 items: (124 - 10) / 3 = 38 px wide. Every pass gives the same.
+                _defaultItemSize.Width = (DefaultSize.Width - 10) / _items.Count;
+                // Continuing the example: (124 - 38 * 3) / 2 = 5 px between items. A single item
+                // divides by 1.
+                _defaultItemSpace = (DefaultSize.Width - _defaultItemSize.Width * _items.Count) / Math.Max(_items.Count - 1, 1);
                 width = _defaultItemSize.Width * _items.Count + _items.Count * _defaultItemSpace;
                 height = _defaultItemSize.Height;
                 foreach (MetroToolItem item in _items) {
-                    // GetIndexOfRange is 1-based, so the first item starts one item-width in, not
-                    // at 0. For 48 px items with 52 px spacing, the left edges are 48, 148 and
-                    // 248.
+                    // GetIndexOfRange is 1-based, so the first item starts at 0. For 38 px items
+                    // with 5 px spacing, the left edges are 0, 43 and 86, and the last ends at 124.
                     item.SetBounds(new Rectangle(
-                        _items.GetIndexOfRange(item) * _defaultItemSize.Width + (_items.GetIndexOfRange(item) - 1) *
-                        _defaultItemSpace, 0, _defaultItemSize.Width, _defaultItemSize.Height));
+                        (_items.GetIndexOfRange(item) - 1) * (_defaultItemSize.Width +
+                        _defaultItemSpace), 0, _defaultItemSize.Width, _defaultItemSize.Height));
                 }
             }
             else {
@@ -150,13 +148,13 @@ namespace PelsaVia.Controls
             var height = 0;
 
             foreach (var item in _items) {
-                var normalTextRect = new Rectangle(item.GetBounds().X, item.GetBounds().Y, _itemSize.Width,
+                var normalTextRect = new Rectangle(item.GetBounds().X, item.GetBounds().Y, item.GetBounds().Width,
                     item.GetBounds().Height - 20);
 
                 // The hover strip is the bottom 20 px of the item. Its top is taken from the
                 // item's height rather than its Y, which matches only while items sit at Y = 0, as
                 // the layout places them.
-                var dockTextRect = new Rectangle(item.GetBounds().X, item.GetBounds().Height - 20, itemWidth, 20);
+                var dockTextRect = new Rectangle(item.GetBounds().X, item.GetBounds().Height - 20, item.GetBounds().Width, 20);
 
                 Color foreColor;
 
@@ -173,8 +171,8 @@ namespace PelsaVia.Controls
                         foreColor = Theme.Current.GetColor("MetroToolBar.Hover.ForeColor");
                         // The fill and text colours come from the current theme by key, so a theme
                         // must define these keys.
-                        e.Graphics.FillRectangle(new SolidBrush(Theme.Current.GetColor("MetroToolBar.Hover.FillColor")),
-                            dockTextRect);
+                        using (var brush = new SolidBrush(Theme.Current.GetColor("MetroToolBar.Hover.FillColor")))
+                            e.Graphics.FillRectangle(brush, dockTextRect);
                         SThemeDrawing.DrawText(e.Graphics, item.Text, Font, dockTextRect, foreColor,
                             TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoFullWidthCharacterBreak);
                         break;
@@ -199,14 +197,14 @@ namespace PelsaVia.Controls
                 if (hover) {
                     if (item.GetMouseState() != EMouseState.Hover) {
                         item.SetMouseState(EMouseState.Hover);
-                        // Only the bottom 20 px strip of the control is repainted, because that is
-                        // the only area whose look depends on hover or pressed state.
-                        Invalidate(new Rectangle(item.GetBounds().X, Height - 20, itemWidth, 20));
+                        // The whole item is repainted: its text moves between the area above the
+                        // strip and the strip when the state changes.
+                        Invalidate(item.GetBounds());
                     }
                 } else {
                     if (item.GetMouseState() != EMouseState.Normal) {
                         item.SetMouseState(EMouseState.Normal);
-                        Invalidate(new Rectangle(item.GetBounds().X, Height - 20, itemWidth, 20));
+                        Invalidate(item.GetBounds());
                     }
                 }
             }
@@ -218,7 +216,7 @@ namespace PelsaVia.Controls
                 // Every item is reset on leave, whatever its state, so none stays highlighted once
                 // the pointer is outside.
                 item.SetMouseState(EMouseState.Normal);
-                Invalidate(new Rectangle(item.GetBounds().X, Height - 20, item.GetBounds().Width, 20));
+                Invalidate(item.GetBounds());
             }
             base.OnMouseLeave(e);
         }
@@ -233,7 +231,7 @@ namespace PelsaVia.Controls
                              && e.Y >= item.GetBounds().Y + 20 && e.Y <= item.GetBounds().Y + item.GetBounds().Height;
                 if (item.GetMouseState() != EMouseState.Pressed && hover) {
                     item.SetMouseState(EMouseState.Pressed);
-                    Invalidate(new Rectangle(item.GetBounds().X, Height - 20, itemWidth, 20));
+                    Invalidate(item.GetBounds());
                 }
             }
         }
@@ -267,10 +265,10 @@ namespace PelsaVia.Controls
                     } else {
                         foreach (var item2 in _items) {
                             item2.SetMouseState(EMouseState.Normal);
-                            Invalidate(new Rectangle(item2.GetBounds().X, Height - 20, itemWidth, 20));
+                            Invalidate(item2.GetBounds());
                         }
                     }
-                    Invalidate(new Rectangle(item.GetBounds().X, Height - 20, itemWidth, 20));
+                    Invalidate(item.GetBounds());
                 }
             }
         }

@@ -143,18 +143,21 @@ namespace PelsaVia.Metro.Components
             Color borderColor = Color.FromArgb(0xcc, 0xcc, 0xcc);
             var fontColor = Color.Black;
 
-            g.FillRectangle(new SolidBrush(borderColor), bottomBackRect);
+            using (var back = new SolidBrush(borderColor))
+                g.FillRectangle(back, bottomBackRect);
 
-            var font = new Font(e.Font.Name, 9, FontStyle.Regular);
             // The text stays on one line, centred both ways. Text wider than the tooltip is cut at
             // a word boundary and ends with an ellipsis.
-            g.DrawString(e.ToolTipText, font, new SolidBrush(fontColor), bottomBackRect, new StringFormat
+            using (var font = new Font(e.Font.Name, 9, FontStyle.Regular))
+            using (var brush = new SolidBrush(fontColor))
+            using (var format = new StringFormat
             {
                 FormatFlags = StringFormatFlags.NoWrap,
                 LineAlignment = StringAlignment.Center,
                 Alignment = StringAlignment.Center,
                 Trimming = StringTrimming.EllipsisWord
-            });
+            })
+                g.DrawString(e.ToolTipText, font, brush, bottomBackRect, format);
         }
     }
 }

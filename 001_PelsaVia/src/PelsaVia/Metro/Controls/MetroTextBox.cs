@@ -894,6 +894,7 @@ namespace PelsaVia.Metro.Controls
 				this.baseTextBox.Height = base.Height - 2;
 				this.baseTextBox.Location = (this.displayIcon ? new Point((this.textBoxIconRight ? 1 : (this.iconSize.Width + 3)), 1) : new Point(1, 1));
 			}
+			base.OnResize(e);
 		}
 
 		private void ApplyManagerStyle()
