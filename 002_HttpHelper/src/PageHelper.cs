@@ -121,7 +121,7 @@ namespace HttpHelper
                 // Drops the surrounding parentheses.
                 uri = uri.Substring(1, uri.Length - 2);
                 o.OldUrl = uri;
-                if (uri.Substring(0, 2) == "//")
+                if (uri.StartsWith("//"))
                 {
                     uri = "http://" + uri.Substring(2);
                 }

@@ -23,7 +23,7 @@ namespace PelsaVia.Controls
 		private bool isPassword;
 
 		/// <summary>
-		/// The font the inner box takes on each focus change, made once.
+		/// The font the inner box takes when its placeholder is set or its focus changes, made once.
 		/// </summary>
 		private static readonly Font inputFont = new Font("微软雅黑", 10f, FontStyle.Regular);
 
@@ -57,7 +57,7 @@ namespace PelsaVia.Controls
 			if (this.inputText.Text.Length == 0 || this.inputText.Text == this.WaterText)
 			{
 				this.inputText.PasswordChar = '\0';
-				this.inputText.Font = new Font("微软雅黑", 10f, FontStyle.Regular);
+				this.inputText.Font = inputFont;
 				this.inputText.Text = this.WaterText;
 				this.inputText.ForeColor = Color.Gray;
 				return;
@@ -67,7 +67,7 @@ namespace PelsaVia.Controls
 			{
 				this.inputText.PasswordChar = '*';
 			}
-			this.inputText.Font = new Font("微软雅黑", 10f, FontStyle.Regular);
+			this.inputText.Font = inputFont;
 			this.inputText.ForeColor = this.foreColor;
 		}
 
