@@ -10,7 +10,7 @@ cd "$root"
 dotnet build WebHelper.sln -nologo -v q
 run="$root/run"
 mkdir -p "$run"
-cp -r 003_WebHelper/bin/Debug/net48/. "$run/"
+cp -r WebHelper/bin/Debug/net48/. "$run/"
 cp stubs/Explorer/bin/Debug/net48/explorer.exe stubs/Updater/bin/Debug/net48/Updater.exe "$run/"
 
 pids=()
