@@ -14,7 +14,6 @@ namespace PelsaVia
         /// null.
         /// </summary>
         private static HttpWebResponse GetResponse(
-            #region
             String url,
             int timeout,
             String UserAgent,
@@ -40,13 +39,11 @@ namespace PelsaVia
                     request.UserAgent = UserAgent;
                     // Asks for gzip or deflate and unpacks whichever the reply uses.
                     request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
-                    if
-                    (
-                        cookie != null)
+                    if (cookie != null)
                         request.CookieContainer = cookie;
-                        // The request is sent whether or not a cookie container was given. The if
-                        // above only decides whether cookies are attached.
-                        response = request.GetResponse() as HttpWebResponse;
+                    // The request is sent whether or not a cookie container was given. The if
+                    // above only decides whether cookies are attached.
+                    response = request.GetResponse() as HttpWebResponse;
                 } catch { response = null; }
                 if (response != null)
                 {
@@ -64,7 +61,6 @@ namespace PelsaVia
             }
 
             return null;
-            #endregion
         }
         /// <summary>
         /// Works like the GET helper but also sets the referer, asks for gzip only when Gzi
@@ -72,7 +68,6 @@ namespace PelsaVia
         /// exception is swallowed and null is returned.
         /// </summary>
         private static HttpWebResponse GetResponse(
-           #region
            String referer,
            IDictionary<string, string> parameters,
            int timeout,
@@ -125,7 +120,6 @@ namespace PelsaVia
                 catch { }
             }
             return null;
-            #endregion
         }
 
 
@@ -145,10 +139,9 @@ namespace PelsaVia
         //Post
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string HttpPost(
-            #region
             String PostUrl
             , IDictionary<string, string> Parameters
-            , System.Text.Encoding Ending
+            , System.Text.Encoding encoding
             , String Refer
             , String Host
             , String UserAgent
@@ -176,14 +169,12 @@ namespace PelsaVia
             // only when that reply is a 302, and then it goes to the Location address; a 200 reply
             // or a failed request returns null without posting anything.
             response = GetResponse(Refer, Parameters, TimeOut, UserAgent, Cookie, PostUrl, Gzi, 0);
-            if
-            (
-                response != null)
+            if (response != null)
                 try
                 {
-                    switch ((int)response.StatusCode)
+                    switch (response.StatusCode)
                     {
-                        case 302:
+                        case HttpStatusCode.Found:
 
                             // A relative Location is taken against the address that answered.
                             String getUrl = new Uri(response.ResponseUri, response.Headers[HttpResponseHeader.Location]).ToString();
@@ -205,42 +196,39 @@ namespace PelsaVia
                             if (Host != null)
                                 request.Host = Host;
 
-                            Stream Resource = null;
+                            Stream responseStream = null;
                             try
                             {
-                                using (Stream ResponseSteam = request.GetRequestStream())
+                                using (Stream requestStream = request.GetRequestStream())
                                 {
-                                    ResponseSteam.Write(PostDataBytes, 0, PostDataBytes.Length);
+                                    requestStream.Write(PostDataBytes, 0, PostDataBytes.Length);
                                 }
-                                Resource = request.GetResponse().GetResponseStream();
+                                responseStream = request.GetResponse().GetResponseStream();
                             }
                             catch { }
-                            if
-                            (
-                                Resource != null)
-                                using (Resource)
+                            if (responseStream != null)
+                                using (responseStream)
                                 {
                                     StreamReader sr = null;
-                                    bool Base64OK = false;
+                                    bool isGzip = false;
                                     MemoryStream ms = null;
                                     if (Gzi != null)
                                     {
-                                        HttpWebResponse str = request.GetResponse() as HttpWebResponse;
+                                        HttpWebResponse postResponse = request.GetResponse() as HttpWebResponse;
 
-                                        Base64OK = false;
-                                        if (true == Gzi.AcceptGZIP && string.Equals(str.Headers["Content-Encoding"], "gzip"))
+                                        isGzip = false;
+                                        if (true == Gzi.AcceptGZIP && string.Equals(postResponse.Headers["Content-Encoding"], "gzip"))
                                         {
-                                            Gzi.gzip = str.Headers["Content-Encoding"];
-                                            Base64OK = true;
+                                            Gzi.gzip = postResponse.Headers["Content-Encoding"];
+                                            isGzip = true;
                                         }
-                                        if (true == Base64OK)
+                                        if (true == isGzip)
                                         {
-                                            ms = new MemoryStream();
                                             // leaveOpen is true so that closing the gzip stream
-                                            // leaves Resource open; the surrounding using block
-                                            // disposes it. The whole body is decompressed into
-                                            // memory before it is decoded.
-                                            GZipStream deGZipStream = new GZipStream(Resource, CompressionMode.Decompress, true);
+                                            // leaves responseStream open; the surrounding using
+                                            // block disposes it. The whole body is decompressed
+                                            // into memory before it is decoded.
+                                            GZipStream deGZipStream = new GZipStream(responseStream, CompressionMode.Decompress, true);
                                             ms = new MemoryStream();
                                             int data = 0;
                                             while ((data = deGZipStream.ReadByte()) != -1)
@@ -250,26 +238,26 @@ namespace PelsaVia
                                             // Rewind the buffer so the reader starts at the first
                                             // decompressed byte.
                                             ms.Position = 0;
-                                            sr = new StreamReader(ms, Ending);
+                                            sr = new StreamReader(ms, encoding);
                                         }
                                         else
                                         {
-                                            sr = new StreamReader(Resource, Ending);
+                                            sr = new StreamReader(responseStream, encoding);
                                         }
 
 
                                     }
                                     else
-                                        sr = new StreamReader(Resource, Ending);
+                                        sr = new StreamReader(responseStream, encoding);
 
-                                    String Get = sr.ReadToEnd();
+                                    String text = sr.ReadToEnd();
                                     if (Gzi != null)
                                     {
                                         sr.Close();
-                                        if (true == Base64OK)
+                                        if (true == isGzip)
                                             ms.Close();
                                     }
-                                    return Get;
+                                    return text;
                                 }
                             // This is reached only when no reply stream was obtained.
                             break;
@@ -284,42 +272,35 @@ namespace PelsaVia
 
                 }
             return null;
-
-            #endregion
         }
         //Get
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public static String HttpGet(String GetUrl, Encoding Ending, String UserAgent, int TimeOut, GZIP Gzi, CookieContainer Cookie)
+        public static String HttpGet(String GetUrl, Encoding encoding, String UserAgent, int TimeOut, GZIP Gzi, CookieContainer Cookie)
         {
-            #region
-
-            HttpWebResponse response = null;
-            response = GetResponse(GetUrl,
+            HttpWebResponse response = GetResponse(GetUrl,
                           TimeOut,
                           UserAgent,
                           Cookie);
-            if
-            (
-                response != null)
+            if (response != null)
             {
                 Stream zin = null;
                 //使用Gzip
                 try
                 {
-                    switch ((int)response.StatusCode)
+                    switch (response.StatusCode)
                     {
                         // Only 200 is read here. A 302 passed on by the helper falls through to
                         // null.
-                        case 200:
+                        case HttpStatusCode.OK:
                             // A gzip or deflate reply arrives already unpacked by the request; the
                             // text is decoded using the given encoding.
                             if (Gzi != null && true == Gzi.AcceptGZIP && string.Equals(response.Headers["Content-Encoding"], "gzip"))
                                 zin = new GZipStream(response.GetResponseStream(), CompressionMode.Decompress);
                             else
                                 zin = response.GetResponseStream();
-                            using (StreamReader str = new StreamReader(zin, Ending))
+                            using (StreamReader reader = new StreamReader(zin, encoding))
                             {
-                                return str.ReadToEnd();
+                                return reader.ReadToEnd();
                             }
                     }
                 }
@@ -327,9 +308,7 @@ namespace PelsaVia
                 {
                     // Runs after the reader has already disposed zin. Stream disposal can be
                     // repeated, and the response is closed even when reading throws.
-                    if
-                    (
-                        zin != null)
+                    if (zin != null)
                         zin.Dispose();
                     try { response.Close(); } catch { }
                     try
@@ -341,7 +320,6 @@ namespace PelsaVia
                 }
             }
             return null;
-            #endregion
         }
     }
 }
