@@ -236,7 +236,7 @@ namespace DwmInterop
             public int UseSourceRect;
             public Rational RefreshRate;
             public int Reserved;
-            public SourceSampling TargetRect;
+            public SourceSampling Sampling;
         }
 
         /// <summary>

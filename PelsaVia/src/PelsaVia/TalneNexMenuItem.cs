@@ -41,21 +41,21 @@ namespace PelsaVia
         /// <summary>
         /// Height and Width start at zero until assigned, and no range is enforced on them.
         /// </summary>
-        private int _h ;
+        private int _height;
 
         public int Height
         {
-            get { return _h; }
-            set { _h = value; }
+            get { return _height; }
+            set { _height = value; }
         }
 
 
-        private int _w;
+        private int _width;
 
         public int Width
         {
-            get { return _w; }
-            set { _w = value; }
+            get { return _width; }
+            set { _width = value; }
         }
 
         private string _text;

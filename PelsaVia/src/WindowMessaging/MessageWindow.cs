@@ -65,9 +65,8 @@ namespace WindowMessaging
                 m.Result = result;
                 return;
             }
-            bool b = Convert.ToBoolean(FilterMessage(ref m));
             // Nonzero goes to base handling and zero to DefWndProc.
-            if (b) {
+            if (FilterMessage(ref m) != 0) {
                 base.WndProc(ref m);
                 return;
             }

@@ -42,11 +42,11 @@ namespace PelsaVia.Controls
 
 		public event MyTextValueChanged OnTextValueChanged;
 
-		private void HandleMyTextValueChanged(object a, EventArgs b)
+		private void HandleMyTextValueChanged(object sender, EventArgs e)
 		{
 			if (this.OnMyTextValueChanged != null)
 			{
-				this.OnMyTextValueChanged(a, b);
+				this.OnMyTextValueChanged(sender, e);
 			}
 		}
 
@@ -71,11 +71,11 @@ namespace PelsaVia.Controls
 			this.inputText.ForeColor = this.foreColor;
 		}
 
-		private void HandleTextValueChanged(object a, EventArgs b)
+		private void HandleTextValueChanged(object sender, EventArgs e)
 		{
 			if (this.OnTextValueChanged != null)
 			{
-				this.OnTextValueChanged(a, b);
+				this.OnTextValueChanged(sender, e);
 			}
 		}
 
@@ -159,7 +159,7 @@ namespace PelsaVia.Controls
 			this.OnInputMouseClick(this, null);
 		}
 
-		private void HandleFocusEnter(object a, EventArgs b)
+		private void HandleFocusEnter(object sender, EventArgs e)
 		{
 			this.inputText.Font = inputFont;
 			// On entering focus, a shown placeholder is removed so typing starts in an empty box
@@ -187,11 +187,11 @@ namespace PelsaVia.Controls
 			}
 		}
 
-		private void ForwardMyTextValueChanged(object a, EventArgs b)
+		private void ForwardMyTextValueChanged(object sender, EventArgs e)
 		{
 			if (this.OnMyTextValueChanged != null)
 			{
-				this.OnMyTextValueChanged(a, b);
+				this.OnMyTextValueChanged(sender, e);
 			}
 		}
 
@@ -205,7 +205,7 @@ namespace PelsaVia.Controls
 		/// The inner box's MouseClick handler (RefreshWaterText also calls it, with null): a click
 		/// into the box while it shows the placeholder clears it for typing.
 		/// </summary>
-		private void OnInputMouseClick(object a, EventArgs b)
+		private void OnInputMouseClick(object sender, EventArgs e)
 		{
 			if (this.WaterText == this.inputText.Text)
 			{
@@ -224,8 +224,7 @@ namespace PelsaVia.Controls
 			set
 			{
 				this.isPassword = value;
-				bool password = this.isPassword;
-				if (password)
+				if (this.isPassword)
 				{
 					this.inputText.PasswordChar = '*';
 				}
@@ -244,11 +243,11 @@ namespace PelsaVia.Controls
 
 		public event MyValueChanged OnMyValueChanged;
 
-		private void HandleMyValueChanged(object a, EventArgs b)
+		private void HandleMyValueChanged(object sender, EventArgs e)
 		{
 			if (this.OnMyValueChanged != null)
 			{
-				this.OnMyValueChanged(a, b);
+				this.OnMyValueChanged(sender, e);
 			}
 		}
 
@@ -264,11 +263,11 @@ namespace PelsaVia.Controls
 			}
 		}
 
-		private void ForwardMyValueChanged(object a, EventArgs b)
+		private void ForwardMyValueChanged(object sender, EventArgs e)
 		{
 			if (this.OnMyValueChanged != null)
 			{
-				this.OnMyValueChanged(a, b);
+				this.OnMyValueChanged(sender, e);
 			}
 		}
 
@@ -291,25 +290,17 @@ namespace PelsaVia.Controls
 			this.panel1.BackColor = Color.White;
 			this.panel1.Controls.Add(this.inputText);
 			this.panel1.Dock = DockStyle.Fill;
-			Control control = this.panel1;
-			Point location = new Point(0, 0);
-			control.Location = location;
+			this.panel1.Location = new Point(0, 0);
 			this.panel1.Name = "panel1";
-			Control control2 = this.panel1;
-			Size size = new Size(200, 30);
-			control2.Size = size;
+			this.panel1.Size = new Size(200, 30);
 			this.panel1.TabIndex = 0;
 			this.inputText.AutoScaleMode = AutoScaleMode.Font;
 			this.inputText.BackColor = Color.White;
 			this.inputText.BorderStyle = BorderStyle.None;
 			this.inputText.Dock = DockStyle.Fill;
-			DMTextBox dMTextBox = this.inputText;
-			location = new Point(16, 18);
-			dMTextBox.Location = location;
+			this.inputText.Location = new Point(16, 18);
 			this.inputText.Name = "inputText";
-			DMTextBox dMTextBox2 = this.inputText;
-			Size size2 = new Size(166, 28);
-			dMTextBox2.Size = size2;
+			this.inputText.Size = new Size(166, 28);
 			this.inputText.TabIndex = 0;
 			this.inputText.Enter += this.HandleFocusEnter;
 			this.inputText.Leave += this.HandleFocusEnter;
@@ -322,8 +313,7 @@ namespace PelsaVia.Controls
 			this.BackColor = Color.White;
 			this.Controls.Add(this.panel1);
 			this.Name = "MetroTextBox";
-			size = new Size(200, 30);
-			this.Size = size;
+			this.Size = new Size(200, 30);
 			this.panel1.ResumeLayout(false);
 			this.panel1.PerformLayout();
 			base.ResumeLayout(false);

@@ -98,9 +98,6 @@ namespace PelsaVia.Controls
 
             int itemWidth = _itemSize.Width;
 
-            var width = 0;
-            var height = 0;
-
             // The overflow branch is used when the items at their current size and spacing would
             // be wider than DefaultSize (124 px). It recomputes a shared width and spacing instead
             // of using ItemSize, so that the items fit in DefaultSize.
@@ -110,8 +107,6 @@ namespace PelsaVia.Controls
                 // Continuing the example: (124 - 38 * 3) / 2 = 5 px between items. A single item
                 // divides by 1.
                 _defaultItemSpace = (DefaultSize.Width - _defaultItemSize.Width * _items.Count) / Math.Max(_items.Count - 1, 1);
-                width = _defaultItemSize.Width * _items.Count + _items.Count * _defaultItemSpace;
-                height = _defaultItemSize.Height;
                 foreach (MetroToolItem item in _items) {
                     // GetIndexOfRange is 1-based, so the first item starts at 0. For 38 px items
                     // with 5 px spacing, the left edges are 0, 43 and 86, and the last ends at 124.
@@ -127,9 +122,7 @@ namespace PelsaVia.Controls
                     // ItemSpace between them.
                     item.SetBounds(new Rectangle(curLeft, 0, itemWidth, _itemSize.Height));
                     curLeft += itemWidth + _itemSpace;
-                    width += itemWidth + _itemSpace;
                 }
-                height = _itemSize.Height;
             }
         }
         protected override void OnPaint(PaintEventArgs e) {
@@ -138,14 +131,6 @@ namespace PelsaVia.Controls
             if (_items.Exists(item => item.GetBounds().IsEmpty))
                 UpdateItemPositions();
             e.Graphics.SmoothingMode = SmoothingMode.HighSpeed;
-
-            int paddingLeft = Padding.Left;
-
-            int itemHight = Height - Padding.Vertical;
-            int itemWidth = _itemSize.Width;
-
-            var width = 0;
-            var height = 0;
 
             foreach (var item in _items) {
                 var normalTextRect = new Rectangle(item.GetBounds().X, item.GetBounds().Y, item.GetBounds().Width,
@@ -183,9 +168,6 @@ namespace PelsaVia.Controls
         protected override void OnMouseMove(MouseEventArgs e) {
             if (_items.Exists(item => item.GetBounds().IsEmpty))
                 UpdateItemPositions();
-            int itemWidth = _itemSize.Width;
-            var width = 0;
-            var height = 0;
 
             foreach (var item in _items) {
                 // Only the bottom band of an item counts as a hit, from 20 px below its top down
@@ -223,9 +205,6 @@ namespace PelsaVia.Controls
 
         protected override void OnMouseDown(MouseEventArgs e) {
             base.OnMouseDown(e);
-            int itemWidth = _itemSize.Width;
-            var width = 0;
-            var height = 0;
             foreach (var item in _items) {
                 bool hover = e.X >= item.GetBounds().X && e.X <= item.GetBounds().X + item.GetBounds().Width
                              && e.Y >= item.GetBounds().Y + 20 && e.Y <= item.GetBounds().Y + item.GetBounds().Height;
@@ -238,9 +217,6 @@ namespace PelsaVia.Controls
 
         protected override void OnMouseUp(MouseEventArgs e) {
             base.OnMouseUp(e);
-            int itemWidth = _itemSize.Width;
-            var width = 0;
-            var height = 0;
 
             foreach (var item in _items) {
                 bool hover = e.X >= item.GetBounds().X && e.X <= item.GetBounds().X + item.GetBounds().Width
@@ -299,7 +275,7 @@ namespace PelsaVia.Controls
         private Image _image;
         private object _tag;
         private string _text;
-        private Rectangle _rectPicture;
+        private Rectangle _bounds;
         private EMouseState _mouseState;
 
         public Image Image {
@@ -319,10 +295,10 @@ namespace PelsaVia.Controls
         internal Rectangle GetBounds() {
             // Bounds are empty until the toolbar lays the item out, so an item that has not been
             // placed never matches a hit test.
-            return _rectPicture;
+            return _bounds;
         }
         internal void SetBounds(Rectangle value) {
-            _rectPicture = value;
+            _bounds = value;
         }
         internal EMouseState GetMouseState() {
             return _mouseState;

@@ -10,7 +10,7 @@ namespace PelsaVia.Controls
 	/// </summary>
 	public class TalneNexItem
 	{
-		private TalneNex attribute;
+		private TalneNex ownerChatListBox;
 
 		/// <summary>
 		/// -1 means no identifier has been set.
@@ -34,11 +34,11 @@ namespace PelsaVia.Controls
 		{
 			get
 			{
-				return this.attribute;
+				return this.ownerChatListBox;
 			}
 			set
 			{
-				this.attribute = value;
+				this.ownerChatListBox = value;
 			}
 		}
 

@@ -122,12 +122,12 @@ namespace PelsaVia.Metro.Components
         {
             // Only a Control sender gets its font changed. Any other sender leaves the popup as it
             // is.
-            var graph = sender as Control;
-            if (graph == null)
+            var control = sender as Control;
+            if (control == null)
                 return;
             // Keeps the font family but fixes the size at 10 points. OnDraw paints with its own
             // 9-point font.
-            graph.Font = new Font(graph.Font.Name,10F);
+            control.Font = new Font(control.Font.Name,10F);
         }
 
         private void OnDraw(object sender, DrawToolTipEventArgs e)

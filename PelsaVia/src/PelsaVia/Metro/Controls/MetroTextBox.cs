@@ -99,18 +99,16 @@ namespace PelsaVia.Metro.Controls
 		{
 			get
 			{
-				MetroColorStyle result;
 				// At run time an assigned manager's Style overrides the stored value, and what the
 				// setter stored is then ignored.
 				if (base.DesignMode || this.metroStyleManager == null)
 				{
-					result = this.metroStyle;
+					return this.metroStyle;
 				}
 				else
 				{
-					result = this.metroStyleManager.Style;
+					return this.metroStyleManager.Style;
 				}
-				return result;
 			}
 			set
 			{
@@ -137,17 +135,15 @@ namespace PelsaVia.Metro.Controls
 		{
 			get
 			{
-				MetroThemeStyle result;
 				// At run time an assigned manager's Theme overrides the stored value.
 				if (base.DesignMode || this.metroStyleManager == null)
 				{
-					result = this.metroTheme;
+					return this.metroTheme;
 				}
 				else
 				{
-					result = this.metroStyleManager.Theme;
+					return this.metroStyleManager.Theme;
 				}
-				return result;
 			}
 			set
 			{
@@ -330,11 +326,11 @@ namespace PelsaVia.Metro.Controls
 		{
 			get
 			{
-				return this.baseTextBox.PromptText2;
+				return this.baseTextBox.PromptText;
 			}
 			set
 			{
-				this.baseTextBox.PromptText2 = value;
+				this.baseTextBox.PromptText = value;
 			}
 		}
 
@@ -741,7 +737,7 @@ namespace PelsaVia.Metro.Controls
 			this.baseTextBox.BackgroundImageChanged += this.BaseTextBoxBackgroundImageChanged;
 			this.baseTextBox.BackgroundImageLayoutChanged += this.BaseTextBoxBackgroundImageLayoutChanged;
 			this.baseTextBox.ImeModeChanged += this.BaseTextBoxImeModeChanged;
-			this.baseTextBox.CursorChanged += new EventHandler(this.BaseTextBoxCursorChanged);
+			this.baseTextBox.CursorChanged += this.BaseTextBoxCursorChanged;
 			this.baseTextBox.MultilineChanged += this.BaseTextBoxMultilineChanged;
 			this.baseTextBox.Click += this.BaseTextBoxClick;
 			this.baseTextBox.ChangeUICues += this.BaseTextBoxChangeUICues;
@@ -749,7 +745,7 @@ namespace PelsaVia.Metro.Controls
 			this.baseTextBox.KeyDown += this.BaseTextBoxKeyDown;
 			this.baseTextBox.KeyPress += this.BaseTextBoxKeyPress;
 			this.baseTextBox.KeyUp += this.BaseTextBoxKeyUp;
-			this.baseTextBox.GotFocus += new EventHandler(this.BaseTextBoxGotFocus);
+			this.baseTextBox.GotFocus += this.BaseTextBoxGotFocus;
 			// Repaints so the green focus line is removed.
 			this.baseTextBox.LostFocus += (sender, e) => { this.Invalidate(); };
 			base.Controls.Add(this.baseTextBox);
@@ -845,9 +841,9 @@ namespace PelsaVia.Metro.Controls
 			// grey underline.
 			if (base.Focused || this.baseTextBox.Focused)
 			{
-				using (SolidBrush solidBrush2 = new SolidBrush(Color.Green))
+				using (SolidBrush focusBrush = new SolidBrush(Color.Green))
 				{
-					graphics.FillRectangle(solidBrush2, new Rectangle(0, base.Height - 1, base.Width, 1));
+					graphics.FillRectangle(focusBrush, new Rectangle(0, base.Height - 1, base.Width, 1));
 				}
 			}
 			this.OnCustomPaintForeground(new MetroPaintEventArgs(this.BackColor, this.ForeColor, e.Graphics));
@@ -942,7 +938,7 @@ namespace PelsaVia.Metro.Controls
 			[Browsable(true)]
 			[EditorBrowsable(EditorBrowsableState.Always)]
 			[DefaultValue("")]
-			public string PromptText2
+			public string PromptText
 			{
 				get
 				{
