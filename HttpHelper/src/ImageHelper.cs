@@ -42,26 +42,26 @@ namespace HttpHelper
         /// </summary>
         public Image GetImage(string url)
         {
-            Image imageHelper = new Image();
+            Image image = new Image();
             HtmlDocument doc = new HtmlDocument();
             doc.LoadHtml(LinkHelper.GetHtml("http://www.tupian114.com" + url, Encoding.GetEncoding("gb2312")));
-            imageHelper.imageUrl = doc.DocumentNode.SelectSingleNode("//div[@class='bigimg']//img").Attributes["src"].Value;
-            imageHelper.title = doc.DocumentNode.SelectSingleNode("//div[@class='view-box-l']//h1").InnerText;
-            imageHelper.downUrl = doc.DocumentNode.SelectSingleNode("//div[@class='down-and-click-and']").OuterHtml;
+            image.imageUrl = doc.DocumentNode.SelectSingleNode("//div[@class='bigimg']//img").Attributes["src"].Value;
+            image.title = doc.DocumentNode.SelectSingleNode("//div[@class='view-box-l']//h1").InnerText;
+            image.downUrl = doc.DocumentNode.SelectSingleNode("//div[@class='down-and-click-and']").OuterHtml;
             // Keeps only the first relative path of the form /word/digits.html from the download
             // block's markup; with no match it is an empty string.
             Regex regex = new Regex(@"/[a-zA-Z0-9]+/[0-9]+\.html");
-            imageHelper.downUrl = regex.Match(imageHelper.downUrl).Value;
-            imageHelper.ex = doc.DocumentNode.SelectSingleNode("//ul[@class='canshu']/li[2]").InnerText;
+            image.downUrl = regex.Match(image.downUrl).Value;
+            image.ex = doc.DocumentNode.SelectSingleNode("//ul[@class='canshu']/li[2]").InnerText;
             // Keeps the text after the first colon; with no colon, IndexOf gives -1 and the whole
             // text is kept.
-            imageHelper.ex = imageHelper.ex.Substring(imageHelper.ex.IndexOf(":") + 1);
-            imageHelper.pixel = doc.DocumentNode.SelectSingleNode("//ul[@class='canshu']/li[4]").InnerText;
-            imageHelper.pixel = imageHelper.pixel.Substring(imageHelper.pixel.IndexOf(":") + 1);
+            image.ex = image.ex.Substring(image.ex.IndexOf(":") + 1);
+            image.pixel = doc.DocumentNode.SelectSingleNode("//ul[@class='canshu']/li[4]").InnerText;
+            image.pixel = image.pixel.Substring(image.pixel.IndexOf(":") + 1);
             // li[3] is the size and li[4] the resolution, so these are read out of list order.
-            imageHelper.size = doc.DocumentNode.SelectSingleNode("//ul[@class='canshu']/li[3]").InnerText;
-            imageHelper.size = imageHelper.size.Substring(imageHelper.size.IndexOf(":") + 1);
-            return imageHelper;
+            image.size = doc.DocumentNode.SelectSingleNode("//ul[@class='canshu']/li[3]").InnerText;
+            image.size = image.size.Substring(image.size.IndexOf(":") + 1);
+            return image;
         }
     }
 

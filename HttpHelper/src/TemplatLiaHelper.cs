@@ -68,20 +68,20 @@ namespace HttpHelper
                 return templats;
             }
 
-            HtmlNodeCollection node = html.DocumentNode.SelectNodes("//ul[@class='thumbItem large clearfix']/li");//图片
+            HtmlNodeCollection nodes = html.DocumentNode.SelectNodes("//ul[@class='thumbItem large clearfix']/li");//图片
             //没有符合条件的模板
-            if (node == null)
+            if (nodes == null)
             {
                 return templats;
             }
-            for (int i = 0; i < node.Count; i++)
+            for (int i = 0; i < nodes.Count; i++)
             {
                 // List items without a linked image are skipped, as are links with an empty href.
-                if (node[i].SelectNodes("./a/img") == null)
+                if (nodes[i].SelectNodes("./a/img") == null)
                 {
                     continue;
                 }
-                var url = node[i].SelectSingleNode("./a").Attributes["href"].Value;
+                var url = nodes[i].SelectSingleNode("./a").Attributes["href"].Value;
                 if (url == "") continue;
                 templats.TemplatList.Add(new Templat { Url = url });
 
@@ -112,19 +112,19 @@ namespace HttpHelper
                 html.LoadHtml(LinkHelper.GetHtml("http://www.cssmoban.com/cssthemes/", Encoding.UTF8));
             else
                 html.LoadHtml(LinkHelper.GetHtml("http://www.cssmoban.com/cssthemes/index_" + startindex + ".shtml", Encoding.UTF8));
-            HtmlNodeCollection node = html.DocumentNode.SelectNodes("//ul[@class='thumbItem large clearfix']/li");//图片
+            HtmlNodeCollection nodes = html.DocumentNode.SelectNodes("//ul[@class='thumbItem large clearfix']/li");//图片
             //没有这一页
-            if (node == null)
+            if (nodes == null)
             {
                 return templats;
             }
-            for (int i = 0; i < node.Count; i++)
+            for (int i = 0; i < nodes.Count; i++)
             {
-                if (node[i].SelectNodes("./a/img") == null)
+                if (nodes[i].SelectNodes("./a/img") == null)
                 {
                     continue;
                 }
-                var url = node[i].SelectSingleNode("./a").Attributes["href"].Value;
+                var url = nodes[i].SelectSingleNode("./a").Attributes["href"].Value;
                 if (url == "") continue;
                 templats.TemplatList.Add(new Templat { Url = url });
 
