@@ -9,7 +9,7 @@ namespace WebHelper
     public partial class SelectChildPage : PelsaVia.Main
     {
         public List<PageUrl> pageUrl = new List<PageUrl>();
-        public List<PageUrl> pageUrl1 = new List<PageUrl>();
+        public List<PageUrl> listedPageUrl = new List<PageUrl>();
         public string parentUrl = "";
         Main main = null;
         public SelectChildPage(List<PageUrl> pageUrl, Main main)
@@ -34,7 +34,7 @@ namespace WebHelper
                 //只加载域名相同的子URL
                 if (!pageUrl[j].NewUrl.Contains(domain)) continue;
                 bool isAdd = true;
-                foreach (var item in pageUrl1)//去掉重复的URL
+                foreach (var item in listedPageUrl)//去掉重复的URL
                 {
                     if (item.NewUrl == pageUrl[j].NewUrl) isAdd = false;
                 }
@@ -44,7 +44,7 @@ namespace WebHelper
                     i++;
                     // This raises ItemCheck, which keeps lbCount in step as rows load checked.
                     clbChildPage.SetItemChecked(i, true);
-                    pageUrl1.Add(pageUrl[j]);
+                    listedPageUrl.Add(pageUrl[j]);
                 }
             }
         }
@@ -61,9 +61,9 @@ namespace WebHelper
             {
                 if (clbChildPage.GetItemChecked(i))
                 {
-                    // Row i of clbChildPage matches pageUrl1[i] because Load adds each URL to both
-                    // in the same order.
-                    url.Add(pageUrl1[i]);
+                    // Row i of clbChildPage matches listedPageUrl[i] because Load adds each URL to
+                    // both in the same order.
+                    url.Add(listedPageUrl[i]);
                 }
             }
             main.childUrl = url;
