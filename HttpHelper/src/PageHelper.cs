@@ -497,14 +497,12 @@ namespace HttpHelper
         public string DownWebFile(string url, string path)
         {
             string type = "";
-            string parames = "";
             string fileName = "";
             string oldUrl = url;
             // The query string is left out of the file name but still sent, because the download
             // uses oldUrl.
             if (url.IndexOf("?") > 0)
             {
-                parames = url.Substring(url.IndexOf("?"));
                 url = url.Substring(0, url.IndexOf("?"));
             }
             fileName = url.Substring(url.LastIndexOf("/") + 1);
